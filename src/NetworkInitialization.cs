@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Each spawned networked object starts hidden and shows itself 0.5 seconds after Awake.
+/// </summary>
+public class NetworkInitialization : Photon.MonoBehaviour
+{
+  private void Awake()
+  {
+    // Only the owning client sets the name, e.g. "Player3" for owner ID 3.
+    if (this.photonView.isMine && this.photonView.owner != null)
+      this.photonView.owner.NickName = "Player" + (object) this.photonView.owner.ID;
+    this.Invoke("Inic", 0.5f);
+  }
+
+  private void Inic()
+  {
+    foreach (Behaviour component in this.GetComponents<Collider2D>())
+      component.enabled = true;
+    this.GetComponent<SpriteRenderer>().enabled = true;
+    foreach (Component component in this.transform)
+      component.gameObject.SetActive(true);
+  }
+
+  private void OnPhotonInstantiate(PhotonMessageInfo info)
+  {
+    object[] instantiationData = this.photonView.instantiationData;
+  }
+}
