@@ -56,6 +56,18 @@ public class AINoRessurection : Photon.MonoBehaviour
     {
     }
 
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        // A swing locks the mob on its player, as in the other Ai* mobs. A running GoPlayer (one
+        // still walking home) is stopped first, so only one loop moves the mob.
+        if (collision.gameObject.name.Contains("swing big") && player == null)
+        {
+            player = collision.GetComponentInParent<statsPlayer>().gameObject.transform;
+            StopCoroutine("GoPlayer");
+            StartCoroutine("GoPlayer");
+        }
+    }
+
     /// <summary>
     /// Runs only on the owning client. It chases the target, starts and stops AttackPlayer, and
     /// walks home once the target is gone. The coroutine ends on arrival at the spawn cell.
@@ -79,7 +91,7 @@ public class AINoRessurection : Photon.MonoBehaviour
                     {
                         player = GameObject.Find("Player").GetComponent<Collider2D>().transform;
                     }
-                    float distance = Vector3.Distance(transform.position, player.position);
+                    distance = Vector3.Distance(transform.position, player.position);
 
                     // At exactly AttackDistance both this block and the next one run. The attack
                     // is stopped and then restarted in the same pass.

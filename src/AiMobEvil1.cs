@@ -129,7 +129,7 @@ public class AiMobEvil1 : Photon.MonoBehaviour
             }
 
 
-            float distance = Vector3.Distance(transform.position, player.position);
+            distance = Vector3.Distance(transform.position, player.position);
 
             // The chase moves the transform directly by speed times deltaTime. For example, speed
             // 1.5 at 60 fps gives 0.025 units per frame.

@@ -204,7 +204,7 @@ public class AiMobEvil2 : Photon.MonoBehaviour
                 }
 
 
-                float distance = Vector3.Distance(transform.position, player.position);
+                distance = Vector3.Distance(transform.position, player.position);
 
                 if (distance >= AttackDistance)
                 {

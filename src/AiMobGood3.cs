@@ -134,7 +134,7 @@ public class AiMobGood3 : Photon.MonoBehaviour
 
                 myRigidbody.velocity.Normalize();
 
-                float distance = Vector3.Distance(transform.position, player.position);
+                distance = Vector3.Distance(transform.position, player.position);
 
                 // At exactly AttackDistance the mob neither steps nor starts an attack.
                 if (distance > AttackDistance)

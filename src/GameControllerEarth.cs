@@ -164,7 +164,7 @@ public class GameControllerEarth : Photon.MonoBehaviour
     {
         if (photonView.isMine)
         {
-            for (int i = 0; i < delMob.Count; i++)
+            for (int i = delMob.Count - 1; i >= 0; i--)
             {
                 if (delMob[i] != null)
                 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Scripts.UI;
-using Photon.Pun;
 
 /// <summary>
 /// Health for a breakable ore block. It plays a mining sound on each hit and may drop up to three

@@ -1,10 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Photon.Pun;
 using Photon;
 
-public class MapGenerationNoStar : MonoBehaviour
+public class MapGenerationNoStar : UnityEngine.MonoBehaviour
 {
     public Vector3 mapSize;
     public GameObject[] Cube;

@@ -128,7 +128,7 @@ public class MineSpawn : Photon.MonoBehaviour {
 		if (photonView.isMine)
 		{
 			// Destroys every tracked enemy that is still alive across the network.
-			for(int i = 0; i < delMob.Count; i++)
+			for(int i = delMob.Count - 1; i >= 0; i--)
 			{
 				if(delMob[i] != null)
 					PhotonNetwork.Destroy (delMob[i]);

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-public class SellLaser : MonoBehaviour
+public class SellLaser : UnityEngine.MonoBehaviour
 {	
 	public GameObject PanelInventoryPlayer;
 	public GameObject PanelPlayer;

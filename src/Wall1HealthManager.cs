@@ -1,9 +1,6 @@
-using Assets.Scripts.UI.InventoryScript;
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.Scripts.Survival;
 using Photon;
-using Photon.Voice.PUN;
 using Assets.Scripts.UI;
 
 public class Wall1HealthManager : Photon.MonoBehaviour

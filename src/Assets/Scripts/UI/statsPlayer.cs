@@ -177,6 +177,15 @@ namespace Assets.Scripts.UI
             }
         }
         [PunRPC]
+        public void OpenMap(int world, int number)
+        {
+            if (photonView.isMine)
+            {
+                PlayerPrefs.SetInt("Word" + world + number, 1);
+                FindObjectOfType<TextPanel>().TextSend("New location is open");
+            }
+        }
+        [PunRPC]
         public void TextShowPlayer(string TextInput1)
         {
             Shat.text = TextInput1;

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class ItemAttribute
+{
+    public string attributeName;
+    public int attributeValue;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LaserScript : MonoBehaviour
+{
+    public int damage;
+}

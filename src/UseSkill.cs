@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UseSkill : MonoBehaviour
+{
+    public int Skills;
+}

@@ -1,0 +1,12 @@
+// Stand-in for UnityEngine.AddComponentMenu (Unity engine): an editor menu entry, nothing at run time.
+using System;
+
+namespace UnityEngine
+{
+    public sealed class AddComponentMenu : Attribute
+    {
+        public AddComponentMenu(string menuName)
+        {
+        }
+    }
+}

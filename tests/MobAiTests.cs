@@ -1,0 +1,110 @@
+using Assets.Scripts.UI;
+using UnityEngine;
+using Xunit;
+
+public class MobAiTests
+{
+    readonly GameObject player;
+    readonly PlayerHealthManager health;
+    readonly GameObject zone;
+
+    public MobAiTests()
+    {
+        Engine.Reset();
+        player = MovingTests.Player(Vector3.zero);
+        var stats = player.GetComponent<statsPlayer>();
+        stats.Defense = 3;
+        stats.Luck = -1;
+        stats.Accuracy = 100;
+        health = player.GetComponent<PlayerHealthManager>();
+        zone = new GameObject("Zone") { tag = "BoundsMob" };
+        zone.AddComponent<BoxCollider2D>().size = new Vector2(4f, 4f);
+        Engine.Frame();
+    }
+
+    // A mob at x with Attack 10 + Strength 5, hit by the player's swing (which never misses); by
+    // default the mob never crits and always hits.
+    EnemyHealthManager HitMob<TAi>(float x, int luck = -1, int accuracy = 50) where TAi : Component
+    {
+        var go = new GameObject("Mob");
+        go.SetActive(false);
+        go.transform.position = new Vector3(x, 0f, 0f);
+        var mob = FightingTests.Mob<TAi>(go);
+        mob.MaxHealth = 1000;
+        mob.Attack = 10;
+        mob.Strength = 5;
+        mob.Luck = luck;
+        mob.Accuracy = accuracy;
+        go.SetActive(true);
+        Engine.Frame();
+        Engine.TriggerEnter(go.GetComponent<Collider2D>(), zone.GetComponent<Collider2D>());
+        MovingTests.Swing(player, mob);
+        return mob;
+    }
+
+    [Fact]
+    public void AHitMobStrikesThePlayerAndGivesUpWhenHeRunsOff()
+    {
+        var mob = HitMob<AiMobGood3>(1f);
+        Engine.Run(3.1f);
+
+        Assert.Equal(100 - (15 - 3), health.CurrentHealth);
+        Assert.Contains("damageNumber 12", FightingTests.Shown());
+
+        player.transform.position = new Vector3(30f, 0f, 0f);
+        Engine.Run(10f);
+
+        Assert.Equal(88, health.CurrentHealth);
+        Assert.Null(mob.GetComponent<AiMobGood3>().player);
+    }
+
+    [Fact]
+    public void APlayerWhoStepsAwayDuringTheSwingIsNotHit()
+    {
+        var mob = HitMob<AiMobEvil1>(1f);
+        Engine.Run(1.5f);
+        player.transform.position = new Vector3(-3f, 0f, 0f);
+        Engine.Run(1f);
+
+        Assert.Equal(100, health.CurrentHealth);
+        Assert.True(mob.transform.position.x < 1f);
+    }
+
+    [Fact]
+    public void AMobThatNeverComesBackChasesStrikesAndWalksHome()
+    {
+        var mob = HitMob<AINoRessurection>(3f);
+        Engine.Run(1f);
+        Assert.InRange(mob.transform.position.x, 1.4f, 1.5f);
+
+        Engine.Run(2.2f);
+        Assert.Equal(88, health.CurrentHealth);
+
+        player.transform.position = new Vector3(-20f, 0f, 0f);
+        Engine.Run(3f);
+
+        Assert.Equal(3, (int)mob.transform.position.x);
+        Assert.Equal(88, health.CurrentHealth);
+    }
+
+    [Fact]
+    public void AKillingBlowBringsThePlayerBackAtFullHealth()
+    {
+        var mob = HitMob<AiMobGood3>(1f, luck: 100);
+        mob.GetComponent<AiMobGood3>().damageToGive = 150;
+        Engine.Run(3.1f);
+
+        Assert.Contains("critNumber 150", FightingTests.Shown());
+        Assert.Equal(100, health.CurrentHealth);
+    }
+
+    [Fact]
+    public void AMissLeavesThePlayerWhole()
+    {
+        HitMob<AiMobGood3>(1f, accuracy: -200);
+        Engine.Run(3.1f);
+
+        Assert.Contains("missNumber Miss", FightingTests.Shown());
+        Assert.Equal(100, health.CurrentHealth);
+    }
+}
