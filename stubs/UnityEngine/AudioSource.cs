@@ -1,16 +1,14 @@
-// Stand-in for UnityEngine.AudioSource (Unity engine): records what it was told to play; no sound.
+// Stand-in for UnityEngine.AudioSource (Unity engine): records whether it was told to play; no sound.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public bool isPlaying;
-        public AudioClip lastPlayed;
 
         public void Play()
         {
             isPlaying = true;
-            lastPlayed = clip;
         }
 
         public void Stop()
@@ -20,7 +18,6 @@ namespace UnityEngine
 
         public void PlayOneShot(AudioClip oneShot)
         {
-            lastPlayed = oneShot;
         }
     }
 }

@@ -6,7 +6,6 @@ namespace UnityEngine
     {
         public Vector2 offset;
         public Vector2 size = new Vector2(1f, 1f);
-        public bool isTrigger;
 
         public Bounds bounds
         {

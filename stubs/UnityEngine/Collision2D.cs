@@ -3,14 +3,12 @@ namespace UnityEngine
 {
     public class Collision2D
     {
-        internal Collision2D(Collider2D other, Collider2D own)
+        internal Collision2D(Collider2D other)
         {
             collider = other;
-            otherCollider = own;
         }
 
         public Collider2D collider { get; }
-        public Collider2D otherCollider { get; }
 
         public GameObject gameObject
         {

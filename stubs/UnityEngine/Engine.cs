@@ -129,12 +129,12 @@ namespace UnityEngine
 
         public static void CollisionEnter(Collider2D a, Collider2D b)
         {
-            Contact("OnCollisionEnter2D", a, b, new Collision2D(b, a), new Collision2D(a, b));
+            Contact("OnCollisionEnter2D", a, b, new Collision2D(b), new Collision2D(a));
         }
 
         public static void CollisionExit(Collider2D a, Collider2D b)
         {
-            Contact("OnCollisionExit2D", a, b, new Collision2D(b, a), new Collision2D(a, b));
+            Contact("OnCollisionExit2D", a, b, new Collision2D(b), new Collision2D(a));
         }
 
         static void Contact(string message, Collider2D a, Collider2D b, object toA, object toB)

@@ -34,20 +34,9 @@ namespace UnityEngine
                 Engine.Stop(routine);
         }
 
-        public void StopAllCoroutines()
-        {
-            foreach (var c in coroutines.ToArray())
-                Engine.Stop(c);
-        }
-
         public void Invoke(string methodName, float time)
         {
             Engine.Invoke(this, methodName, time);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 }
