@@ -80,10 +80,6 @@ public class PhotonView : Photon.MonoBehaviour
     internal void Serialize(PhotonStream stream)
     {
         foreach (var script in GetComponents<UnityEngine.MonoBehaviour>())
-        {
-            var m = script.GetType().GetMethod("OnPhotonSerializeView", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (m != null)
-                m.Invoke(script, new object[] { stream, new PhotonMessageInfo(PhotonNetwork.player, this) });
-        }
+            Engine.Call(script, "OnPhotonSerializeView", new object[] { stream, new PhotonMessageInfo(PhotonNetwork.player, this) });
     }
 }

@@ -464,11 +464,6 @@ namespace UnityEngine
             return found;
         }
 
-        internal static bool Has(MonoBehaviour target, string method)
-        {
-            return Methods(target.GetType(), method).Length > 0;
-        }
-
         // Sends a message or named call to one script as Unity does: a missing method is no error, a method
         // that returns IEnumerator runs as a coroutine, and an exception is logged, not thrown.
         internal static object Send(MonoBehaviour target, string method, object[] args)
