@@ -30,6 +30,8 @@ static class Scenes
         player.AddComponent<Animator>();
         player.AddComponent<Rigidbody2D>();
         player.AddComponent<BoxCollider2D>();
+        player.AddComponent<SpriteRenderer>().enabled = false;
+        player.AddComponent<NetworkInitialization>();
         var stats = player.AddComponent<statsPlayer>();
         stats.MaxHealth = 100;
         stats.Strength = 4;

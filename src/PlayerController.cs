@@ -3,7 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// Walks the local player by the joystick and sets the walk values NetworkPlayer sends. Attack, the
-/// attack button's handler, shows the "swing big" weapon child for attackTime seconds.
+/// attack button's handler, sets "Attack" and shows the "swing big" weapon child for attackTime seconds;
+/// the swing is out only while "Attack" is set, on the owner and on the copies that get it from
+/// NetworkPlayer.
 /// </summary>
 public class PlayerController : Photon.MonoBehaviour
 {
@@ -39,7 +41,6 @@ public class PlayerController : Photon.MonoBehaviour
             {
                 attacking = false;
                 anim.SetBool("Attack", false);
-                swing.SetActive(false);
             }
         }
 
@@ -73,5 +74,12 @@ public class PlayerController : Photon.MonoBehaviour
         attackTimeCounter = attackTime;
         anim.SetBool("Attack", true);
         swing.SetActive(true);
+    }
+
+    // The attack animation's part: the swing is out only while "Attack" is set, whatever
+    // NetworkInitialization showed.
+    void LateUpdate()
+    {
+        swing.SetActive(anim.GetBool("Attack"));
     }
 }

@@ -63,7 +63,7 @@ public class PlayerSpaceController : MonoBehaviour {
 			}
 		}
 	    // Fires while the aim stick is off centre and the cooldown has run out.
-	    if (CnInputManager.GetAxisRaw("Mouse X") != 0 && CnInputManager.GetAxisRaw("Mouse X") != 0 && timeTilNextFire < 0) {
+	    if ((CnInputManager.GetAxisRaw("Mouse X") != 0 || CnInputManager.GetAxisRaw("Mouse Y") != 0) && timeTilNextFire < 0) {
 		    timeTilNextFire = timeBetweenFires;
 		    ShootLaser();
 		}

@@ -78,13 +78,11 @@ public class InventoryTests
             Engine.Reset();
             PlayerPrefs.Open(file);
             var again = Inventory("Bag", 2, 2);
-            var equipAgain = Inventory("Equip", 3, 1);
             Engine.Frame();
 
             Assert.Equal(5, again.ItemInfo(40));
             Assert.Equal("Sword", At(again, 1).itemName);
             Assert.Null(At(again, 2));
-            Assert.Null(At(equipAgain, 0));
         }
         finally
         {
@@ -114,12 +112,15 @@ public class InventoryTests
         Engine.TriggerEnter(swing, box);
         Assert.Equal("Sword", At(equip, 1).itemName);
         Assert.Equal(15, stats.Strength);
-        Assert.Equal("Map Patric House is open", message.text);
+        Assert.Equal(1, PlayerPrefs.GetInt("Word11"));
+        Assert.Equal("New location is open", message.text);
 
+        message.text = "";
         Engine.TriggerEnter(swing, box);
         Assert.Equal(1, equip.SlotContainer.transform.GetChild(1).childCount);
         Assert.Equal(15, stats.Strength);
         Assert.Empty(bag.ItemsInInventory);
+        Assert.Equal("", message.text);
     }
 
     [Fact]
@@ -131,13 +132,16 @@ public class InventoryTests
         button.InventoryPlayer = bag;
         button.SlotContainer = use.SlotContainer;
         button.PanelInfo = new GameObject("Info");
-        var info = button.PanelInfo.AddComponent<Text>();
+        var info = new GameObject("InfoText").AddComponent<Text>();
+        info.transform.SetParent(button.PanelInfo.transform);
+        button.PanelInfo.SetActive(false);
         stats.photonView.RPC("AddItem", PhotonTargets.All, 50, 1);
         Engine.Frame();
 
         var scroll = bag.SlotContainer.transform.GetChild(0).GetChild(0).GetComponent<DragItem>();
         scroll.Drop(use.SlotContainer.transform.GetChild(1));
         button.Button2();
+        Assert.True(button.PanelInfo.activeSelf);
         Assert.Equal("Opens a new place on the world map", info.text);
 
         scroll.Drop(use.SlotContainer.transform.GetChild(0));

@@ -18,8 +18,9 @@ public class MovingTests
         Engine.Frame();
     }
 
-    // The player as its prefab holds it: the weapon child "swing big" is hidden until a swing. The
-    // FindAllObjects that statsPlayer's Start reads comes with it.
+    // The player as its prefab holds it: hidden until NetworkInitialization shows it and its children,
+    // the weapon child "swing big" among them. The FindAllObjects that statsPlayer's Start reads comes
+    // with it.
     internal static GameObject Player(Vector3 at)
     {
         var all = new GameObject("FindAllObjects").AddComponent<FindAllObjects>();
@@ -33,6 +34,8 @@ public class MovingTests
         player.AddComponent<Animator>();
         player.AddComponent<Rigidbody2D>();
         player.AddComponent<BoxCollider2D>();
+        player.AddComponent<SpriteRenderer>().enabled = false;
+        player.AddComponent<NetworkInitialization>();
         player.AddComponent<NetworkPlayer>();
         var stats = player.AddComponent<statsPlayer>();
         stats.MaxHealth = 100;
@@ -95,17 +98,26 @@ public class MovingTests
     }
 
     [Fact]
-    public void AttackShowsTheSwingForAMoment()
+    public void TheSwingIsOutOnlyWhileThePlayerAttacksOnTheOwnerAndOnACopy()
     {
-        Assert.False(swing.activeSelf);
+        var copy = Object.Instantiate(player);
+        copy.GetComponent<PhotonView>().TransferOwnership(new PhotonPlayer(2, false));
+        var copySwing = copy.transform.Find("swing big").gameObject;
+        Engine.Run(0.6f);
+        Assert.True(player.GetComponent<SpriteRenderer>().enabled && copy.GetComponent<SpriteRenderer>().enabled);
+        Assert.False(swing.activeSelf || copySwing.activeSelf);
 
         player.GetComponent<PlayerController>().Attack();
         Engine.Run(0.2f);
-        Assert.True(swing.activeSelf);
+        PhotonNetwork.SendSerialize(player.GetComponent<PhotonView>(), copy.GetComponent<PhotonView>());
+        Engine.Frame();
+        Assert.True(swing.activeSelf && copySwing.activeSelf);
         Assert.True(anim.GetBool("Attack"));
 
         Engine.Run(0.1f);
-        Assert.False(swing.activeSelf);
+        PhotonNetwork.SendSerialize(player.GetComponent<PhotonView>(), copy.GetComponent<PhotonView>());
+        Engine.Frame();
+        Assert.False(swing.activeSelf || copySwing.activeSelf);
         Assert.False(anim.GetBool("Attack"));
     }
 

@@ -75,6 +75,11 @@ public class SpaceTests
         Assert.False(foe || shot);
         Assert.Equal(0, controller.EnemyToMap);
         Assert.Equal(foe.transform.position, GameObject.Find("Loot(Clone)").transform.position);
+
+        CnInputManager.SetAxis("Mouse Y", 1f);
+        Engine.Frame();
+        var up = Assert.Single(Object.FindObjectsOfType<LaserScript>());
+        Assert.Equal(0f, Vector3.Distance(up.transform.up, Vector3.up), 2);
     }
 
     [Fact]

@@ -30,8 +30,8 @@ namespace Assets.Scripts.UI
         {
             if (SlotContainer.transform.GetChild(1).childCount != 0)
             {
-                PanelInfo.GetComponentInChildren<Text>().text = SlotContainer.transform.GetChild(1).GetChild(0).GetComponent<ItemOnObject>().item.itemDesc;
                 PanelInfo.SetActive(true);
+                PanelInfo.GetComponentInChildren<Text>().text = SlotContainer.transform.GetChild(1).GetChild(0).GetComponent<ItemOnObject>().item.itemDesc;
             }
         }
     }
