@@ -1,5 +1,6 @@
 // Stand-in for PhotonNetwork (Photon PUN classic) and its game server: one local client, which is in every
-// room it asks for and is its master client; offline mode answers at once, online mode a frame later.
+// room it asks for and is its master client unless the host hands that on; offline mode answers at once,
+// online mode a frame later.
 // Instantiate copies a prefab registered with Resources for the local player (or for the room, as a
 // scene object); leaving the room cleans up what was instantiated, as PUN does.
 using System.Collections.Generic;
@@ -13,6 +14,15 @@ public static class PhotonNetwork
     static bool connected;
 
     public static PhotonPlayer player { get; private set; } = new PhotonPlayer(1, true);
+
+    public static PhotonPlayer masterClient { get; private set; } = player;
+
+    // Host side: hands the master client's part to another player (new PhotonPlayer(2, false)).
+    public static bool SetMasterClient(PhotonPlayer masterClientPlayer)
+    {
+        masterClient = masterClientPlayer;
+        return true;
+    }
 
     public static string playerName
     {
@@ -159,5 +169,6 @@ public static class PhotonNetwork
         offline = connected = false;
         inRoom = false;
         player = new PhotonPlayer(1, true);
+        masterClient = player;
     }
 }

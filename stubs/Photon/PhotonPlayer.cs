@@ -1,5 +1,5 @@
 // Stand-in for PhotonPlayer (Photon PUN classic): a client in the room. Here the only one is the local
-// client, which is also the master client.
+// client, which is also the master client unless the host hands that to another.
 using System.Collections;
 
 public class PhotonPlayer
@@ -14,7 +14,7 @@ public class PhotonPlayer
     public bool IsLocal { get; }
     public bool IsMasterClient
     {
-        get { return IsLocal; }
+        get { return PhotonNetwork.masterClient == this; }
     }
 
     public string NickName { get; set; } = "";
