@@ -78,9 +78,9 @@ public class AINoRessurection : Photon.MonoBehaviour
         {
             while (true)
             {
-                // Each pass moves by speed * Time.deltaTime, so speed is in units per second only
-                // while the loop resumes once per frame.
-                yield return new WaitForSeconds(0.01f);
+                // The loop resumes once per frame and each pass moves by speed * Time.deltaTime, so
+                // speed is in units per second.
+                yield return null;
 
                 if (player != null)
                 {
@@ -131,6 +131,11 @@ public class AINoRessurection : Photon.MonoBehaviour
                     if (AttackGo)
                     {
                         AttackGo = false;
+                    }
+                    if (Attack)
+                    {
+                        Attack = false;
+                        StopCoroutine("AttackPlayer");
                     }
                     anim.SetBool("Walk", false);
 

@@ -57,7 +57,7 @@ public class AiMobEvil1 : Photon.MonoBehaviour
         // The idle pause is 75% to 125% of timeBetweenMove. For example, 2 gives 1.5 to 2.5
         // seconds, which spreads enemies' pauses apart.
         timeBetweenMoveCounter = Random.Range(timeBetweenMove * 0.75f, timeBetweenMove * 1.25f);
-        timeToMoveCounter = Random.Range(timeToMove * 0.75f, timeBetweenMove * 1.25f);
+        timeToMoveCounter = Random.Range(timeToMove * 0.75f, timeToMove * 1.25f);
 
         // With no zone assigned here, the min and max points stay at their defaults until
         // OnTriggerEnter2D meets a "Bounds" trigger.
@@ -77,6 +77,11 @@ public class AiMobEvil1 : Photon.MonoBehaviour
     {
         if (player == null)
         {
+            if (Attack)
+            {
+                Attack = false;
+                StopCoroutine("AttackPlayer");
+            }
             // Leaving the rectangle on any side stops the current wander and hands the heading to
             // Movexx.
             if (transform.position.y > maxWalkPoint.y || transform.position.x > maxWalkPoint.x || transform.position.y < minWalkPoint.y || transform.position.x < minWalkPoint.x)
@@ -109,7 +114,7 @@ public class AiMobEvil1 : Photon.MonoBehaviour
                 {
                     moving = true;
 
-                    timeToMoveCounter = Random.Range(timeToMove * 0.75f, timeBetweenMove * 1.25f);
+                    timeToMoveCounter = Random.Range(timeToMove * 0.75f, timeToMove * 1.25f);
 
                     // Each axis is rolled separately in [-moveSpeed, moveSpeed], so a diagonal
                     // step can reach about 1.41 times moveSpeed.
@@ -122,7 +127,7 @@ public class AiMobEvil1 : Photon.MonoBehaviour
         if (player != null)
         {
             anim.SetBool("Walk", true);
-            myRigidbody.velocity.Normalize();
+            myRigidbody.velocity = Vector2.zero;
             if (player == null)
             {
                 player = GameObject.Find("Player").GetComponent<Collider2D>().transform;
@@ -161,20 +166,20 @@ public class AiMobEvil1 : Photon.MonoBehaviour
             }
 
             // This runs after the chase step, so a frame beyond the exit range moves toward the
-            // player first and then toward the zone. The target is cleared only when a walkZone is
-            // set.
+            // player first and then toward the zone. Only with a walkZone set does it step back
+            // and clear the target; without one the enemy keeps chasing.
             if (distance > distanceExitAtack)
             {
                 anim.SetBool("Walk", false);
-                Vector3 direction = walkZone.transform.position - transform.position;
-
-                direction.Normalize();
-
-                float distanceLeft = speed * Time.deltaTime;
-                transform.position += direction * distanceLeft;
-                moveDirection = direction;
                 if (walkZone != null)
                 {
+                    Vector3 direction = walkZone.transform.position - transform.position;
+
+                    direction.Normalize();
+
+                    float distanceLeft = speed * Time.deltaTime;
+                    transform.position += direction * distanceLeft;
+                    moveDirection = direction;
                     player = null;
                 }
             }
@@ -264,10 +269,14 @@ public class AiMobEvil1 : Photon.MonoBehaviour
 
     /// <summary>
     /// The kill is reported to the first controller found above walkZone, GameControllerEarth
-    /// first. Nothing is reported if neither exists.
+    /// first. Nothing is reported if neither exists or there is no walkZone.
     /// </summary>
     public void KilEnemy()
     {
+        if (walkZone == null)
+        {
+            return;
+        }
         if (walkZone.GetComponentInParent<GameControllerEarth>() != null)
         {
             walkZone.GetComponentInParent<GameControllerEarth>().KilledEnemy();

@@ -81,7 +81,7 @@ public class AiMobEvil2 : Photon.MonoBehaviour
         myRigidbody = GetComponent<Rigidbody2D>();
 
         timeBetweenMoveCounter = Random.Range(timeBetweenMove * 0.75f, timeBetweenMove * 1.25f);
-        timeToMoveCounter = Random.Range(timeToMove * 0.75f, timeBetweenMove * 1.25f);
+        timeToMoveCounter = Random.Range(timeToMove * 0.75f, timeToMove * 1.25f);
 
         if (walkZone != null)
         {
@@ -103,6 +103,11 @@ public class AiMobEvil2 : Photon.MonoBehaviour
 
             if (player == null)
             { //Если игрок не найден, то слоняется по карте
+                if (Attack)
+                {
+                    Attack = false;
+                    StopCoroutine("AttackPlayer");
+                }
                 // With canMove off, the enemy holds still until a player provokes it.
                 if (!canMove)
                 {
@@ -197,7 +202,7 @@ public class AiMobEvil2 : Photon.MonoBehaviour
             {
 
                 anim.SetBool("Walk", true);
-                myRigidbody.velocity.Normalize();
+                myRigidbody.velocity = Vector2.zero;
                 if (player == null)
                 {
                     player = GameObject.Find("Player").GetComponent<Collider2D>().transform;
@@ -232,16 +237,16 @@ public class AiMobEvil2 : Photon.MonoBehaviour
                 if (distance > distanceExitAtack)
                 {
                     anim.SetBool("Walk", false);
-                    Vector3 direction = walkZone.transform.position - transform.position;
-
-                    direction.Normalize();
-
-                    float distanceLeft = speed * Time.deltaTime;
-
-                    transform.position += direction * distanceLeft;
-                    moveDirection = direction;
                     if (walkZone != null)
                     {
+                        Vector3 direction = walkZone.transform.position - transform.position;
+
+                        direction.Normalize();
+
+                        float distanceLeft = speed * Time.deltaTime;
+
+                        transform.position += direction * distanceLeft;
+                        moveDirection = direction;
                         player = null;
                     }
                 }
@@ -334,6 +339,10 @@ public class AiMobEvil2 : Photon.MonoBehaviour
     /// </summary>
     public void KilEnemy()
     {
+        if (walkZone == null)
+        {
+            return;
+        }
         if (walkZone.GetComponentInParent<GameControllerEarth>() != null)
         {
             walkZone.GetComponentInParent<GameControllerEarth>().KilledEnemy();

@@ -87,6 +87,11 @@ public class AiMobGood3 : Photon.MonoBehaviour
         {
             if (player == null)
             {
+                if (Attack)
+                {
+                    Attack = false;
+                    StopCoroutine("AttackPlayer");
+                }
                 // Leaving the zone on any side cancels the current wander and hands steering to
                 // Movexx for this frame.
                 if (transform.position.y > maxWalkPoint.y || transform.position.x > maxWalkPoint.x || transform.position.y < minWalkPoint.y || transform.position.x < minWalkPoint.x)
@@ -132,7 +137,7 @@ public class AiMobGood3 : Photon.MonoBehaviour
             {
                 anim.SetBool("Walk", true);
 
-                myRigidbody.velocity.Normalize();
+                myRigidbody.velocity = Vector2.zero;
 
                 distance = Vector3.Distance(transform.position, player.position);
 
@@ -160,21 +165,22 @@ public class AiMobGood3 : Photon.MonoBehaviour
                     Attack = true;
                     StartCoroutine("AttackPlayer");
                 }
-                // Past distanceExitAtack the mob steps toward the zone's centre and drops its
-                // target, so the next frame goes back to wandering.
+                // Past distanceExitAtack a mob with a walk zone steps toward the zone's centre and
+                // drops its target, so the next frame goes back to wandering. One without a zone
+                // keeps chasing.
                 if (distance > distanceExitAtack)
                 {
                     anim.SetBool("Walk", false);
 
-                    Vector3 direction = walkZone.transform.position - transform.position;
-                    direction.Normalize();
-                    float movement = speed * Time.deltaTime;
-                    transform.position = transform.position + (direction * movement);
-
-                    moveDirection = direction;
-
                     if (walkZone != null)
                     {
+                        Vector3 direction = walkZone.transform.position - transform.position;
+                        direction.Normalize();
+                        float movement = speed * Time.deltaTime;
+                        transform.position = transform.position + (direction * movement);
+
+                        moveDirection = direction;
+
                         player = null;
                     }
                 }
@@ -266,10 +272,15 @@ public class AiMobGood3 : Photon.MonoBehaviour
     }
 
     /// <summary>
-    /// Reports the death to the GameControllerEarth above the walk zone.
+    /// Reports the death to the GameControllerEarth above the walk zone. A mob with no walk zone
+    /// reports nothing.
     /// </summary>
     public void KilEnemy()
     {
+        if (walkZone == null)
+        {
+            return;
+        }
         walkZone.GetComponentInParent<GameControllerEarth>().KilledEnemy();
     }
 

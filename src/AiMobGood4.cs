@@ -94,6 +94,11 @@ public class AiMobGood4 : Photon.MonoBehaviour
         {
             if (player == null)
             {
+                if (Attack)
+                {
+                    Attack = false;
+                    StopCoroutine("AttackPlayer");
+                }
                 // This only pauses wandering; a mob with a target skips this whole block.
                 if (!canMove)
                 {
@@ -200,7 +205,7 @@ public class AiMobGood4 : Photon.MonoBehaviour
 
             if (player != null)
             {
-                myRigidbody.velocity.Normalize();
+                myRigidbody.velocity = Vector2.zero;
                 distance = Vector3.Distance(transform.position, player.position);
 
                 // At exactly AttackDistance the mob neither steps nor starts an attack.
@@ -225,21 +230,22 @@ public class AiMobGood4 : Photon.MonoBehaviour
                     Attack = true;
                     StartCoroutine("AttackPlayer");
                 }
-                // Past distanceExitAtack the mob steps toward the zone's centre and drops its
-                // target, so the next frame goes back to wandering.
+                // Past distanceExitAtack a mob with a walk zone steps toward the zone's centre and
+                // drops its target, so the next frame goes back to wandering. One without a zone
+                // keeps chasing.
                 if (distance > distanceExitAtack)
                 {
                     anim.SetBool("Walk", false);
 
-                    Vector3 direction = walkZone.transform.position - transform.position;
-                    direction.Normalize();
-                    float movement = speed * Time.deltaTime;
-                    transform.position = transform.position + (direction * movement);
-
-                    moveDirection = direction;
-
                     if (walkZone != null)
                     {
+                        Vector3 direction = walkZone.transform.position - transform.position;
+                        direction.Normalize();
+                        float movement = speed * Time.deltaTime;
+                        transform.position = transform.position + (direction * movement);
+
+                        moveDirection = direction;
+
                         player = null;
                     }
                 }
@@ -280,6 +286,10 @@ public class AiMobGood4 : Photon.MonoBehaviour
     /// </summary>
     public void KilEnemy()
     {
+        if (walkZone == null)
+        {
+            return;
+        }
         if (walkZone.GetComponentInParent<GameControllerEarth>() != null)
         {
             walkZone.GetComponentInParent<GameControllerEarth>().KilledEnemy();

@@ -179,7 +179,7 @@ public class AiStartMob : MonoBehaviour
 
         if(player != null)
         {
-            myRigidbody.velocity.Normalize();
+            myRigidbody.velocity = Vector2.zero;
 
             var distance = Vector3.Distance(transform.position, player.position);
             // Moves toward the player at speed units per second. At speed 1.5 and 60 fps, that is
@@ -203,22 +203,27 @@ public class AiStartMob : MonoBehaviour
                 anim.SetBool("Attack", true);
                 AttackRadius.GetComponent<Collider2D>().enabled = true;
             }
-            // Beyond distanceExitAtack (20 by default), the mob steps toward the walk zone
-            // object's position, stops attacking, and forgets the player if it has a zone.
+            else
+            {
+                anim.SetBool("Attack", false);
+                AttackRadius.GetComponent<Collider2D>().enabled = false;
+            }
+            // Beyond distanceExitAtack (20 by default), the mob stops attacking and, if it has a
+            // zone, steps toward the walk zone object's position and forgets the player.
             if (distance > distanceExitAtack)
             {
                 anim.SetBool("Walk", false);
-                Vector3 dirToPlayer = walkZone.transform.position - transform.position;
-                dirToPlayer.Normalize();
-
-                float moveSpeed = speed * Time.deltaTime;
-
-                transform.position = transform.position + dirToPlayer * moveSpeed;
-
-                moveDirection = dirToPlayer;
-
                 if (walkZone != null)
                 {
+                    Vector3 dirToPlayer = walkZone.transform.position - transform.position;
+                    dirToPlayer.Normalize();
+
+                    float moveSpeed = speed * Time.deltaTime;
+
+                    transform.position = transform.position + dirToPlayer * moveSpeed;
+
+                    moveDirection = dirToPlayer;
+
                     player = null;
                 }
 
@@ -254,8 +259,12 @@ public class AiStartMob : MonoBehaviour
 
     public void KilEnemy()
     {
-        // Reports the kill to the GameControllerEarth above the walk zone, so a walk zone must be
-        // set.
+        // Reports the kill to the GameControllerEarth above the walk zone. A mob with no walk zone
+        // reports nothing.
+        if (walkZone == null)
+        {
+            return;
+        }
         walkZone.GetComponentInParent<GameControllerEarth>().KilledEnemy();
 
     }

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Assets.Scripts.UI;
 using UnityEngine;
 using Xunit;
@@ -106,5 +108,76 @@ public class MobAiTests
 
         Assert.Contains("missNumber Miss", FightingTests.Shown());
         Assert.Equal(100, health.CurrentHealth);
+    }
+
+    // What the engine logged as script exceptions while run ran.
+    static string Errors(Action run)
+    {
+        var errors = new StringWriter();
+        var console = Console.Error;
+        Console.SetError(errors);
+        try { run(); } finally { Console.SetError(console); }
+        return errors.ToString();
+    }
+
+    // A night wave's mob: no walk zone, its target set by the spawner, its wander velocity (0, 3)
+    // left on the body. It chases the far player without drifting, and its death is quiet.
+    void WaveMob<TAi>() where TAi : Component
+    {
+        var go = new GameObject("Mob");
+        go.SetActive(false);
+        var mob = FightingTests.Mob<TAi>(go);
+        var ai = go.GetComponent<TAi>();
+        Scene.Set(ai, "player", player.transform);
+        if (ai is AiStartMob start)
+            start.AttackRadius = new GameObject("AttackRadius").AddComponent<BoxCollider2D>().gameObject;
+        go.SetActive(true);
+        Engine.Frame();
+        go.GetComponent<Rigidbody2D>().velocity = new Vector2(0f, 3f);
+        Engine.Run(1f);
+
+        Assert.InRange(go.transform.position.x, 1.5f, 1.55f);
+        Assert.InRange(go.transform.position.y, 0f, 0.06f);
+        mob.TakeDamage(mob.MaxHealth);
+        Engine.Frame();
+        Assert.False(go);
+    }
+
+    [Fact]
+    public void AMobWithNoWalkZoneChasesAFarPlayerWithoutDriftingAndDiesWithoutAnError()
+    {
+        player.transform.position = new Vector3(30f, 0f, 0f);
+
+        Assert.Equal("", Errors(() =>
+        {
+            WaveMob<AiMobEvil1>();
+            WaveMob<AiMobEvil2>();
+            WaveMob<AiMobGood3>();
+            WaveMob<AiMobGood4>();
+            WaveMob<AiStartMob>();
+        }));
+    }
+
+    [Fact]
+    public void AStartMobPutsItsAttackAwayWhenThePlayerStepsBack()
+    {
+        var go = new GameObject("Mob");
+        go.transform.position = new Vector3(1f, 0f, 0f);
+        var anim = go.AddComponent<Animator>();
+        go.AddComponent<Rigidbody2D>();
+        go.AddComponent<SpriteRenderer>();
+        var ai = go.AddComponent<AiStartMob>();
+        ai.AttackRadius = new GameObject("AttackRadius");
+        var radius = ai.AttackRadius.AddComponent<BoxCollider2D>();
+        radius.enabled = false;
+        ai.player = player.transform;
+        Engine.Frame();
+        Assert.True(radius.enabled);
+
+        player.transform.position = new Vector3(-3f, 0f, 0f);
+        Engine.Frame();
+
+        Assert.False(radius.enabled);
+        Assert.False(anim.GetBool("Attack"));
     }
 }
