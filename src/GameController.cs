@@ -74,9 +74,8 @@ IEnumerator SpawnEnemies()
                     Instantiate (enemy [enemySpawnAll [EnemyResp]],
                         new Vector3 (x, y, 0),
                         Quaternion.Euler (0f, 0f, rotation));
+                    EnemyToMap += 1;
                 }
-                // The count goes up even when no player was found and nothing spawned.
-                EnemyToMap += 1;
                 yield return new WaitForSeconds (timeBetweenEnemies);
             }
             yield return new WaitForSeconds(timeBeforeWaves);

@@ -26,7 +26,7 @@ public class GameControllerEarth : Photon.MonoBehaviour
 
     /// <summary>
     /// Each player entering the zone starts another StartResp loop. Each loop ends once the mob
-    /// count reaches MaxEnemy.
+    /// count reaches MaxEnemy or the last player inside has left.
     /// </summary>
     void OnTriggerEnter2D(Collider2D collision) //Запуск систем рандома мобов
     {
@@ -56,6 +56,7 @@ public class GameControllerEarth : Photon.MonoBehaviour
             if (playerToCollider <= 0)
             {
                 resp = false;
+                StopCoroutine("StartResp");
                 StopCoroutine("RespUpdate");
                 // The RPC goes to all clients, but only the owner of this view destroys the mobs.
                 photonView.RPC("DestroyGameObject1", PhotonTargets.All);

@@ -68,6 +68,8 @@ public class GameControllerEarth2 : MonoBehaviour {
 			for(int i = 0; i < NewEnemy.Length; i++)
 				Destroy(NewEnemy[i].gameObject);
 			EnemyToMap = 0;
+			EnemyToMap2 = 0;
+			EnemyToMap3 = 0;
 		}
 
 

@@ -23,6 +23,8 @@ public class MapGenerationNoStar : UnityEngine.MonoBehaviour
         Player.GetComponent<SpriteRenderer>().sortingOrder = -2;
         Player.transform.GetChild(1).GetComponent<SpriteRenderer>().sortingLayerName = "Default";
         Player.transform.GetChild(1).GetComponent<SpriteRenderer>().sortingOrder = -2;
+        // Only the master client lays the grid; the others get its blocks through Photon.
+        if (PhotonNetwork.player.IsMasterClient)
             StartResp();
 
     }
@@ -38,8 +40,8 @@ public class MapGenerationNoStar : UnityEngine.MonoBehaviour
     }
 
     /// <summary>
-    /// Spawns every block through Photon, so all clients see the same grid. Prefabs are looked up
-    /// by Cube[i].name.
+    /// Spawns every block through Photon, so all clients see the master client's grid. Prefabs are
+    /// looked up by Cube[i].name.
     /// </summary>
     void StartResp()
     {

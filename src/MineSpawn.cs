@@ -65,7 +65,7 @@ public class MineSpawn : Photon.MonoBehaviour {
 		if (photonView.isMine)
 		{
 			EnemyToMap--;//То отнимаем одного врага 
-			for(int i = 0; i < delMob.Count; i++)
+			for(int i = delMob.Count - 1; i >= 0; i--)
 			{
 				// Unity's == treats enemies that were already destroyed as null.
 				if (delMob[i] == null)

@@ -20,6 +20,9 @@ public class RandomEventWorldMap : MonoBehaviour
     IEnumerator SpawnEnemies() //Респ мобов
     {
         yield return new WaitForSeconds(3);
+        // Only the master client spawns, so one wave appears however many players are in the room.
+        if (!PhotonNetwork.player.IsMasterClient)
+            yield break;
         // A single prefab is picked, so the whole wave is one mob type.
         int EnemyResp = Random.Range(0, AllEnemy.Length); //Рандом мобов
         // The integer upper bound is exclusive, so a wave has 1 to 9 mobs.
@@ -31,7 +34,6 @@ public class RandomEventWorldMap : MonoBehaviour
             Vector3 resp = new Vector3(Random.Range(Resp[RandomResp].bounds.min.x, Resp[RandomResp].bounds.max.x),
                 Random.Range(Resp[RandomResp].bounds.min.y, Resp[RandomResp].bounds.max.y)); //Зона респа монстров
 
-            // There is no master check, so every client running this spawns its own wave.
             var mob = PhotonNetwork.Instantiate(AllEnemy[EnemyResp].name, resp, transform.rotation, 0, obj);
 
             // Mobs target the first object tagged Player. The prefab must carry AiMobEvil2.

@@ -81,7 +81,9 @@ public class WaveControllerClock : Photon.MonoBehaviour
                     }
                     MusicManager.MusicLocation1(2);
                     StartCoroutine(StartNight());
-                    StartCoroutine(SpawnEnemies());
+                    // Only the master client sends the wave, so each mob spawns once.
+                    if (PhotonNetwork.player.IsMasterClient)
+                        StartCoroutine(SpawnEnemies());
                     Clock.GetComponent<Image>().color = new Color(0.853f, 0.564f, 0.69f, 0.547f);
                     DayNight = true;
                     continue;
@@ -208,7 +210,7 @@ public class WaveControllerClock : Photon.MonoBehaviour
     {
         if (photonView.isMine)
         {
-            for (int i = 0; i < delMob.Count; i++)
+            for (int i = delMob.Count - 1; i >= 0; i--)
             {
 
                 // Destroyed Unity objects compare equal to null, so they are not destroyed twice.

@@ -45,7 +45,7 @@ public class DayNightTests
         waves.arrow = new GameObject("Arrow");
         waves.endPos = new Vector3(0f, 0f, -100f);
         waves.Enemy = new[] { mob.transform, mob.transform, mob.transform };
-        waves.MobsW = new[] { new WaweMobs { mobs = new[] { 2, 1, 0 } } };
+        waves.MobsW = new[] { new WaweMobs { mobs = new[] { 2, 1, 0 } }, new WaweMobs { mobs = new[] { 1, 0, 0 } } };
         waves.Resp = new[] { new GameObject("Resp").transform };
         waves.Resp[0].position = new Vector3(4f, 0f);
         Engine.Run(6.5f, 0.1f);
@@ -60,9 +60,16 @@ public class DayNightTests
         Assert.Equal(3, bats.Length);
         Assert.All(bats, b => Assert.Equal(player.transform, b.player));
 
+        PhotonNetwork.Destroy(bats[0].gameObject);
         Engine.Run(33f, 0.1f);
         Assert.Equal("Day", audio.audio.clip.name);
         Assert.Equal(0f, vignette.intensity);
+        Assert.Empty(Object.FindObjectsOfType<AiMobEvil2>());
+
+        // A client that is not the master sends no wave of its own.
+        PhotonNetwork.SetMasterClient(new PhotonPlayer(2, false));
+        Engine.Run(36f, 0.1f);
+        Assert.Equal(0.85f, vignette.intensity);
         Assert.Empty(Object.FindObjectsOfType<AiMobEvil2>());
     }
 

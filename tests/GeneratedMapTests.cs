@@ -46,6 +46,12 @@ public class GeneratedMapTests
         var cells = map.transform.Cast<Transform>().Select(b => (Mathf.RoundToInt(b.position.x - 50f) / 2, Mathf.RoundToInt(b.position.y - 45.3f) / 2)).ToList();
         Assert.InRange(cells.Count, 600, 675);
         Assert.DoesNotContain((25, 25), cells);
+
+        PhotonNetwork.SetMasterClient(new PhotonPlayer(2, false));
+        var copy = new GameObject("Cave").AddComponent<MapGenerationNoStar>();
+        (copy.mapSize, copy.Cube) = (map.mapSize, map.Cube);
+        Engine.Frame();
+        Assert.Equal(0, copy.transform.childCount);
     }
 
     [Fact]

@@ -60,6 +60,62 @@ public class SpawningTests
         Engine.TriggerExit(trigger, player);
         Engine.Frame();
         Assert.Equal(0, Mobs());
+
+        // Leaving before the cap stops the first spawns too.
+        Engine.TriggerEnter(trigger, player);
+        Engine.Run(2.1f);
+        Engine.TriggerExit(trigger, player);
+        Engine.Run(4.1f);
+        Assert.Equal(0, Mobs());
+    }
+
+    [Fact]
+    public void EveryGroupOfAThreeGroupZoneRefillsOnTheNextEntry()
+    {
+        var zone = new GameObject("Spawner").AddComponent<BoxCollider2D>();
+        var spawner = zone.gameObject.AddComponent<GameControllerEarth2>();
+        var wolf = new[] { (GameObject)Resources.Load("Wolf") };
+        (spawner.enemy, spawner.enemy2, spawner.enemy3) = (wolf, wolf, wolf);
+        spawner.Resp = spawner.Resp2 = spawner.Resp3 = new[] { zone.transform };
+        spawner.MaxEnemy = spawner.MaxEnemy2 = spawner.MaxEnemy3 = 1;
+        for (int entry = 0; entry < 2; entry++)
+        {
+            Engine.TriggerEnter(zone, player);
+            Engine.Run(3.1f);
+            Assert.Equal(3, Mobs());
+            Engine.TriggerExit(zone, player);
+            Engine.Frame();
+            Assert.Equal(0, Mobs());
+        }
+    }
+
+    [Fact]
+    public void SpaceSpawnerCountsOnlyTheEnemiesItSpawned()
+    {
+        var spawner = new GameObject("GameController").AddComponent<GameController>();
+        spawner.enemy = new[] { ((GameObject)Resources.Load("Wolf")).transform };
+        spawner.enemySpawnAll = new[] { 0 };
+        spawner.MaxEnemy = 1;
+        Engine.Run(5f);
+        player.tag = "Player";
+        Engine.Run(3f);
+        Assert.Equal(1, Mobs());
+    }
+
+    [Fact]
+    public void ARandomWaveComesFromTheMasterClientAlone()
+    {
+        var zone = new GameObject("Resp").AddComponent<BoxCollider2D>();
+        PhotonNetwork.SetMasterClient(new PhotonPlayer(2, false));
+        for (int i = 0; i < 2; i++)
+        {
+            var events = new GameObject("Events").AddComponent<RandomEventWorldMap>();
+            events.AllEnemy = new[] { (GameObject)Resources.Load("Wolf") };
+            events.Resp = new Collider2D[] { zone };
+            Engine.Run(6f);
+            Assert.InRange(Mobs(), i, 9 * i);
+            PhotonNetwork.SetMasterClient(PhotonNetwork.player);
+        }
     }
 
     [Fact]
