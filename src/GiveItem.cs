@@ -32,8 +32,10 @@ public class GiveItem : Photon.MonoBehaviour {
 
 			PhotonView theMM = other.gameObject.GetComponent<PhotonView>();
 			// The player object must carry a PhotonView; if GetComponent returns null, this line
-			// throws.
-			theMM.RPC("AddItem", PhotonTargets.All, nameItem, countItem);
+			// throws. Only the touching player's own client sends the item, so it is given once.
+			if (theMM.isMine) {
+				theMM.RPC("AddItem", PhotonTargets.All, nameItem, countItem);
+			}
 			PhotonNetwork.Destroy(gameObject); 
 		}
 	

@@ -4,7 +4,7 @@ using Assets.Scripts.UI;
 
 /// <summary>
 /// A grave that is dug with skill 4. Each hit deals 1 damage on all clients. At zero, the owner
-/// rolls loot for target, spawns Explosion1 and shows the open grave.
+/// rolls loot for target and spawns Explosion1, and every client shows the open grave.
 /// </summary>
 public class GraveHP : Photon.MonoBehaviour
 {
@@ -94,14 +94,14 @@ public class GraveHP : Photon.MonoBehaviour
 
                     if (target.isMine)
                     {
-                        // Only the local player's own hit plays a sound. The integer Random.Range
-                        // can pick any index in Sound.
+                        // Only the local player's own hit plays a sound and sends the damage, so
+                        // each hit counts once. The integer Random.Range can pick any index in Sound.
                         int rendomSound = Random.Range(0, Sound.Length);
 
                         var sound = Instantiate(Sound[rendomSound], transform.position, transform.rotation);
                         Destroy(sound, 4);
+                        photonView.RPC("TakeDamage1", PhotonTargets.All, 1);
                     }
-                    photonView.RPC("TakeDamage1", PhotonTargets.All, 1);
                 }
             }
             else if (collision.gameObject.name == ("swing big"))
@@ -130,7 +130,7 @@ public class GraveHP : Photon.MonoBehaviour
         if (CurrentHealth <= 0 && !isDead)
         {
             isDead = true;
-            // Only the owner rolls loot and opens the grave. Other clients only mark it dead.
+            // Only the owner rolls loot. Every client shows the open grave.
             if (photonView.isMine)
             {
                 // One roll from 0 to 9999 is shared by all three items, so rates are out of 10000
@@ -157,12 +157,10 @@ public class GraveHP : Photon.MonoBehaviour
                 }          
 
                 PhotonNetwork.InstantiateSceneObject("Explosion1", transform.position, transform.rotation, 0, obj);
-
-                noOpenGrave.SetActive(false);
-                OpenGrave.SetActive(true);
-                HPmonstra.gameObject.SetActive(false);
             }
-            
+            noOpenGrave.SetActive(false);
+            OpenGrave.SetActive(true);
+            HPmonstra.gameObject.SetActive(false);
         }
     }
 }

@@ -48,8 +48,8 @@ public class OpenCheas : Photon.MonoBehaviour
 
             if (tmpView != null)
             {
-                // Swings from views that are neither owned by this client nor scene-owned are
-                // ignored.
+                // Swings from views that are neither owned by this client nor scene-owned roll no
+                // loot here.
                 if (tmpView.isMine || tmpView.isSceneView)
                 {
                     if (!openCheas)
@@ -94,12 +94,12 @@ public class OpenCheas : Photon.MonoBehaviour
                             }
                         }
                     }
-
-                    // This is reached on every qualifying hit, so SpriteCheas needs at least two
-                    // entries. openCheas is what prevents a second loot roll.
-                    GetComponent<SpriteRenderer>().sprite = SpriteCheas[1];
-                    openCheas = true;
                 }
+
+                // Every client that sees the swing marks the chest open, so no player loots it
+                // again. SpriteCheas needs at least two entries.
+                GetComponent<SpriteRenderer>().sprite = SpriteCheas[1];
+                openCheas = true;
             }
         }
     }

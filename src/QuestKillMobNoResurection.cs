@@ -21,8 +21,9 @@ public class QuestKillMobNoResurection : MonoBehaviour
     void OnTriggerEnter2D(Collider2D collision)
     {
 
-        // Only the collider named "swing big" talks to this villager.
-        if (collision.gameObject.name == "swing big")
+        // Only the local player's collider named "swing big" talks to this villager, so another
+        // player's swing does not use up a stage here.
+        if (collision.gameObject.name == "swing big" && collision.gameObject.GetComponentInParent<PhotonView>().isMine)
         {
             if (Inventory == null)
             {

@@ -50,6 +50,12 @@ public class QuestOne : MonoBehaviour
                 // Movement is switched off on the first hit, and nothing here switches it back on.
                 gameObject.GetComponent<AiNPCMove>().canMove = false;
             }
+            // Only the swinging player's own client goes on, so the items are taken and the
+            // reward is sent once.
+            if (!collision.GetComponentInParent<PhotonView>().isMine)
+            {
+                return;
+            }
             Inventory = collision.GetComponentInParent<PlayerInventory>().Inventory;
 
             if (!QuestNoYes)
@@ -73,14 +79,13 @@ public class QuestOne : MonoBehaviour
                     target.RPC("Dialog", PhotonTargets.All, Dialogi, DialogStartString);
                 }
                 
-                // The quest state lives on this component, so every player who swings at this NPC
-                // on this client shares it.
+                // The quest state lives on this component: it is the local player's progress.
                 QuestNoYes = true;
                 return;
             }
             if (QuestNoYes)
             {
-                if (Inventory.ItemInfo(IDLootQuest) < CountLootQuest)
+                if (revard || Inventory.ItemInfo(IDLootQuest) < CountLootQuest)
                 {
                     if (!revard)
                     {
@@ -100,8 +105,7 @@ public class QuestOne : MonoBehaviour
                         }
                     }
 
-                    // After the reward, the exit dialog repeats while the player is short of
-                    // items.
+                    // After the reward, the exit dialog repeats and no more items are taken.
                     if (revard)
                     {
                         string systemLang = Application.systemLanguage.ToString();
@@ -139,9 +143,8 @@ public class QuestOne : MonoBehaviour
                         PhotonView target = collision.gameObject.GetComponentInParent<PhotonView>();
                         target.RPC("Dialog", PhotonTargets.All, Dialogi, DialogExitstring);
                     }
-                    // The items are removed first, then the list and stacks are refreshed. Removal
-                    // happens on every hand-in that meets the count, but only the first hand-in
-                    // pays.
+                    // The items are removed first, then the list and stacks are refreshed. Only
+                    // the first hand-in gets here.
                     Inventory.ItemInfo4(IDLootQuest, CountLootQuest);
                     Inventory.updateItemList();
                     Inventory.stackableSettings();

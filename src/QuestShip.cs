@@ -52,6 +52,12 @@ public class QuestShip : MonoBehaviour
                 // Movement is switched off on the first hit, and nothing here switches it back on.
                 gameObject.GetComponent<AiNPCMove>().canMove = false;
             }
+            // Only the swinging player's own client goes on, so the items are taken and the
+            // reward is sent once.
+            if (!collision.GetComponentInParent<PhotonView>().isMine)
+            {
+                return;
+            }
             Inventory = collision.GetComponentInParent<PlayerInventory>().Inventory;
 
             if (!QuestNoYes)
@@ -74,16 +80,15 @@ public class QuestShip : MonoBehaviour
                     PhotonView target = collision.gameObject.GetComponentInParent<PhotonView>();
                     target.RPC("Dialog", PhotonTargets.All, Dialogi, DialogStartString);
                 }
-                // The quest state lives on this component, so every player who swings at this NPC
-                // on this client shares it.
+                // The quest state lives on this component: it is the local player's progress.
                 QuestNoYes = true;
                 return;
             }
             if (QuestNoYes)
             {
-                // Only the first item's count decides whether the "still collecting" dialog is
-                // shown.
-                if (Inventory.ItemInfo(IDLootQuest) < CountLootQuest)
+                // Before the reward, any of the three counts short shows the "still collecting"
+                // dialog.
+                if (revard || Inventory.ItemInfo(IDLootQuest) < CountLootQuest || Inventory.ItemInfo(IDLootQuest2) < CountLootQuest2 || Inventory.ItemInfo(IDLootQuest3) < CountLootQuest3)
                 {
                     if (!revard)
                     {
@@ -103,7 +108,7 @@ public class QuestShip : MonoBehaviour
                         }
                     }
 
-                    // After the reward, the exit dialog repeats while the first item is short.
+                    // After the reward, the exit dialog repeats and no more items are taken.
                     if (revard)
                     {
                         string systemLang = Application.systemLanguage.ToString();
@@ -143,7 +148,7 @@ public class QuestShip : MonoBehaviour
                         target.RPC("Dialog", PhotonTargets.All, Dialogi, DialogExitstring);
                     }
                     // Each required stack is removed, then the list and stacks are refreshed once.
-                    // Removal repeats on later hand-ins, but the reward does not.
+                    // Only the first hand-in gets here.
                     Inventory.ItemInfo4(IDLootQuest, CountLootQuest);
                     Inventory.ItemInfo4(IDLootQuest2, CountLootQuest2);
                     Inventory.ItemInfo4(IDLootQuest3, CountLootQuest3);

@@ -42,7 +42,8 @@ public class QuestStart : MonoBehaviour
     void OnTriggerEnter2D(Collider2D collision)
     {
        
-        if (collision.gameObject.name== "swing big")
+        // Only the local player's swing counts, so another player's swing takes nothing here.
+        if (collision.gameObject.name== "swing big" && collision.gameObject.GetComponentInParent<PhotonView>().isMine)
         {
             if (!QuestNoYes)
             {

@@ -23,7 +23,9 @@ public class StartGiveSword : Photon.MonoBehaviour
     private void OnTriggerEnter2D(Collider2D collision)
     {
 
-        if (collision.gameObject.name == "swing big")
+        // Only the local player's swing counts, so the sword is sent once, by the client whose
+        // equipment is checked.
+        if (collision.gameObject.name == "swing big" && collision.gameObject.GetComponentInParent<PhotonView>().isMine)
         {
             _characterSystemP = FindObjectOfType<FindAllObjects>().CharacterEquip.GetComponent<Inventory>();
             // The sword is given only while child slot 1 of the equipment is empty.

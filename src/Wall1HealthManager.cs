@@ -57,7 +57,11 @@ public class Wall1HealthManager : Photon.MonoBehaviour
                 GameObject o = Instantiate(SoundMine[soundMine], transform.position, transform.rotation);
                 Destroy(o, 1);
 
-                photonView.RPC("TakeDamage1", PhotonTargets.All, 1);
+                // Only the miner's own client sends the hit, so each hit counts once.
+                if (collision.GetComponentInParent<PhotonView>().isMine)
+                {
+                    photonView.RPC("TakeDamage1", PhotonTargets.All, 1);
+                }
             }
             else
             {

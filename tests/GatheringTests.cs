@@ -47,6 +47,11 @@ public class GatheringTests
         var wall = SceneWall();
         var resp = wall.transform.parent;
         player.transform.Find("swing big").GetComponent<UseSkill>().Skills = 1;
+        var view = player.GetComponent<PhotonView>();
+        view.TransferOwnership(new PhotonPlayer(2, false));
+        MovingTests.Swing(player, wall);
+        Assert.Equal(2, wall.CurrentHealth);
+        view.TransferOwnership(PhotonNetwork.player);
 
         MovingTests.Swing(player, wall);
         Assert.Equal(1, wall.CurrentHealth);
@@ -59,6 +64,37 @@ public class GatheringTests
         Engine.Run(15f);
         Assert.Equal(1, resp.childCount);
         Assert.Equal(2, resp.GetChild(0).GetComponent<Wall1HealthManager>().CurrentHealth);
+    }
+
+    [Fact]
+    public void AGraveTakesOnlyItsDiggersHitsAndOpensOnEveryClient()
+    {
+        var go = new GameObject("Grave");
+        go.SetActive(false);
+        go.AddComponent<PhotonView>();
+        go.AddComponent<BoxCollider2D>();
+        var grave = go.AddComponent<GraveHP>();
+        grave.MaxHealth = 2;
+        grave.Sound = new[] { Engine.Prefab("DigSound") };
+        grave.noOpenGrave = new GameObject("Closed");
+        grave.OpenGrave = new GameObject("Open");
+        grave.OpenGrave.SetActive(false);
+        grave.HPmonstra = new GameObject("Bar").AddComponent<Slider>();
+        go.SetActive(true);
+        player.transform.Find("swing big").GetComponent<UseSkill>().Skills = 4;
+        var view = player.GetComponent<PhotonView>();
+
+        view.TransferOwnership(new PhotonPlayer(2, false));
+        MovingTests.Swing(player, grave);
+        Assert.Equal(2, grave.CurrentHealth);
+
+        view.TransferOwnership(PhotonNetwork.player);
+        grave.photonView.TransferOwnership(new PhotonPlayer(2, false));
+        MovingTests.Swing(player, grave);
+        MovingTests.Swing(player, grave);
+
+        Assert.True(grave.OpenGrave.activeSelf);
+        Assert.False(grave.noOpenGrave.activeSelf || grave.HPmonstra.gameObject.activeSelf);
     }
 
     [Fact]

@@ -99,6 +99,7 @@ public class InventoryTests
 
         Assert.Equal(4, bag.ItemInfo(9));
         Assert.Equal(0, bag.ItemInfo(40));
+        Assert.Equal("Inventory is full", message.text);
     }
 
     [Fact]
@@ -108,6 +109,11 @@ public class InventoryTests
         giver.AddComponent<StartGiveSword>();
         var box = giver.AddComponent<BoxCollider2D>();
         Engine.Frame();
+
+        stats.photonView.TransferOwnership(new PhotonPlayer(2, false));
+        Engine.TriggerEnter(swing, box);
+        Assert.Equal("", message.text);
+        stats.photonView.TransferOwnership(PhotonNetwork.player);
 
         Engine.TriggerEnter(swing, box);
         Assert.Equal("Sword", At(equip, 1).itemName);

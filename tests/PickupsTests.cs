@@ -69,6 +69,7 @@ public class PickupsTests
         chest.nameItem2 = 9;
         chest.RateLoot2 = -1;
         var swing = stats.transform.Find("swing big").GetComponent<Collider2D>();
+        var other = Object.Instantiate(box.gameObject).GetComponent<Collider2D>();
         Engine.Frame();
 
         Engine.TriggerEnter(body, box);
@@ -79,6 +80,37 @@ public class PickupsTests
         Assert.Equal(2, bag.ItemInfo(40));
         Assert.Equal(0, bag.ItemInfo(9));
         Assert.Same(open, box.GetComponent<SpriteRenderer>().sprite);
+
+        // Another player opens the second chest: it is open here too, and gives nothing more.
+        stats.photonView.TransferOwnership(new PhotonPlayer(2, false));
+        Engine.TriggerEnter(swing, other);
+        stats.photonView.TransferOwnership(PhotonNetwork.player);
+        Engine.TriggerEnter(swing, other);
+        Assert.Equal(2, bag.ItemInfo(40));
+        Assert.Same(open, other.GetComponent<SpriteRenderer>().sprite);
+    }
+
+    // The copy of another player: counts the items sent to it, which its own client would add.
+    class Sent : MonoBehaviour
+    {
+        public int items;
+
+        [PunRPC]
+        void AddItem(int nameItem, int countItem) => items++;
+    }
+
+    [Fact]
+    public void AnotherPlayersTouchSendsNoItemFromHere()
+    {
+        var nuts = Pickup("Nuts", out GiveItem item);
+        item.Sound = new[] { Engine.Prefab("PickupSound") };
+        var sent = stats.gameObject.AddComponent<Sent>();
+        stats.photonView.TransferOwnership(new PhotonPlayer(2, false));
+        Engine.Frame();
+
+        Engine.TriggerEnter(body, nuts);
+
+        Assert.Equal(0, sent.items);
     }
 
     [Fact]

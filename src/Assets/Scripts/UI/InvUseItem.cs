@@ -17,7 +17,8 @@ namespace Assets.Scripts.UI
         public void Button () {
            
             //get attribute 1
-            if (SlotContainer.transform.GetChild(0).GetChild(0).GetComponent<ItemOnObject>().item.itemAttributes[1].attributeName == "OpenNewMapNumber")
+            if (SlotContainer.transform.GetChild(0).childCount != 0 && SlotContainer.transform.GetChild(0).GetChild(0).GetComponent<ItemOnObject>().item.itemAttributes.Count > 1
+                && SlotContainer.transform.GetChild(0).GetChild(0).GetComponent<ItemOnObject>().item.itemAttributes[1].attributeName == "OpenNewMapNumber")
             {
                 inv.ConsumeItem(SlotContainer.transform.GetChild(0).GetChild(0).GetComponent<ItemOnObject>().item);
                 inv.deleteAllItems();

@@ -85,6 +85,11 @@ namespace Assets.Scripts.UI
                     Inventory.updateItemList();
                     Inventory.stackableSettings();
                 }
+                else
+                {
+                    FindObjectOfType<TextPanel>().TextSend("Inventory is full");
+                    return;
+                }
                 if (countItem == 1)
                 {
                     FindObjectOfType<TextPanel>().TextSend("Found " + Inventory.ItemName(nameItem));
@@ -120,7 +125,7 @@ namespace Assets.Scripts.UI
                 int random = Random.Range(0, 10000);
                 if (SkillNumber == 1)
                 {
-                    if (random <= (int)((100 / (20 * (Mining + 1)))) * 100)
+                    if (random <= (int)((100 / (20 * (Mining + 1))) * 100))
                     {
                         Mining += 0.1f;
                         FindObjectOfType<TextPanel>().TextSend("Mining + 0.1");
@@ -129,7 +134,7 @@ namespace Assets.Scripts.UI
                 }
                 else if (SkillNumber == 2)
                 {
-                    if (random <= (int)((100 / (20 * (Lumberjacking + 1)))) * 100)
+                    if (random <= (int)((100 / (20 * (Lumberjacking + 1))) * 100))
                     {
                         Lumberjacking += 0.1f;
                         FindObjectOfType<TextPanel>().TextSend("Lumberjacking + 0.1");
@@ -138,7 +143,7 @@ namespace Assets.Scripts.UI
                 }
                 else if (SkillNumber == 3)
                 {
-                    if (random <= (int)((100 / (20 * (Fishing + 1)))) * 100)
+                    if (random <= (int)((100 / (20 * (Fishing + 1))) * 100))
                     {
                         Fishing += 0.1f;
                         FindObjectOfType<TextPanel>().TextSend("Fishing + 0.1");
@@ -156,7 +161,7 @@ namespace Assets.Scripts.UI
                 int random = Random.Range(0, 10000);
                 if (SkillNumber == 1)
                 {
-                    if (random <= (int)((100 / (20 * (Swordsmanship + 1)))) * 100)
+                    if (random <= (int)((100 / (20 * (Swordsmanship + 1))) * 100))
                     {
                         Swordsmanship += 0.1f;
                         FindObjectOfType<TextPanel>().TextSend("Swordsmanship + 0.1");
