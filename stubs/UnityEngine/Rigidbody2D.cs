@@ -4,7 +4,7 @@ namespace UnityEngine
 {
     public class Rigidbody2D : Component
     {
-        public Vector2 velocity;
+        public Vector2 velocity { get; set; }
         bool asleep;
 
         public Vector2 position
