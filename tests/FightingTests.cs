@@ -116,6 +116,20 @@ public class FightingTests
     }
 
     [Fact]
+    public void AnotherPlayersSwingSeenHereSendsNothing()
+    {
+        var mob = SceneMob();
+        stats.Luck = 100;
+        player.GetComponent<PhotonView>().TransferOwnership(new PhotonPlayer(2, false));
+
+        MovingTests.Swing(player, mob);
+
+        Assert.Equal(20, mob.CurrentHealth);
+        Assert.Empty(Shown());
+        Assert.Equal(0f, stats.Swordsmanship);
+    }
+
+    [Fact]
     public void AMissLeavesTheMobWhole()
     {
         var mob = SceneMob();

@@ -34,7 +34,8 @@ namespace Assets.Scripts.UI
 
        private void OnTriggerEnter2D(Collider2D other)
        {
-           if (other.gameObject.tag == "Enemy")
+           // Only the swinging player's own client hits, so each swing counts once.
+           if (other.gameObject.tag == "Enemy" && statsPlayer.isMine)
            {
                PhotonView enemy = other.gameObject.GetComponent<PhotonView>();
 
@@ -99,7 +100,7 @@ namespace Assets.Scripts.UI
                
            }
 
-           if (other.gameObject.tag == "Player" && pvp)
+           if (other.gameObject.tag == "Player" && pvp && statsPlayer.isMine)
            {
                currentDamage = damageToGive;
                Instantiate(damageBurst, hitPoint.position, hitPoint.rotation);
