@@ -12,6 +12,7 @@ public class EnemyScript : MonoBehaviour {
 	public int loot1;
 	public int loot2; 
 	public int loot3;
+	bool dead;
 	void OnCollisionEnter2D (Collision2D theCollision) {
 		if (theCollision.gameObject.tag.Contains("Laser"))
 		{	
@@ -20,7 +21,8 @@ public class EnemyScript : MonoBehaviour {
 			Destroy(theCollision.gameObject);
 			GetComponent<AudioSource>().PlayOneShot(hitSound);
 		}
-		if (health <= 0) {
+		if (health <= 0 && !dead) {
+			dead = true;
 			if(explosion){
 				GameObject clone = Instantiate(explosion,transform.position,transform.rotation).gameObject;
 				// The explosion clone is removed two seconds after it spawns.

@@ -24,13 +24,19 @@ public class FogOfWarPlayer : MonoBehaviour
             targetPos = new Vector3(followTarget.transform.position.x * xUmnoj - xMinus, followTarget.transform.position.y * yUmnoj - yMinus, 0);
             transform.position = Vector3.Lerp(transform.position, targetPos, moveSpeed * Time.deltaTime);
         }
-        // Retries the tag search every frame until a Player exists.
+        // Retries the tag search every frame until the local player exists.
         if (followTarget == null)
         {
-            test = GameObject.FindWithTag("Player");
+            foreach (GameObject player in GameObject.FindGameObjectsWithTag("Player"))
+            {
+                if (player.GetComponent<PhotonView>().isMine)
+                {
+                    test = player;
+                }
+            }
             if (test != null)
             {
-                followTarget = GameObject.FindWithTag("Player");
+                followTarget = test;
             }
         }
     }

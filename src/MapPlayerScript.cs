@@ -38,8 +38,8 @@ public class MapPlayerScript : MonoBehaviour
         }
             
 		Vector2 input = new Vector2 (CnControls.CnInputManager.GetAxisRaw ("Horizontal"), CnControls.CnInputManager.GetAxisRaw ("Vertical"));
-		// Scaled by deltaTime, so speed holds at any frame rate.
-		rbody.MovePosition (rbody.position + input * Time.deltaTime * playerSpeed);
+		// A velocity is applied at every physics step, so speed holds at any frame rate.
+		rbody.velocity = input * playerSpeed;
 
     }
 }

@@ -27,6 +27,22 @@ public class NetworkLaserSpace : Photon.MonoBehaviour
 
   private void Awake()
   {
+    this.latestCorrectPos = this.transform.position;
+    this.onUpdatePos = this.transform.position;
+  }
+
+  private void OnPhotonSerializeView(PhotonStream stream, PhotonMessageInfo info)
+  {
+    if (stream.isWriting)
+    {
+      stream.SendNext((object) this.transform.position);
+    }
+    else
+    {
+      this.latestCorrectPos = (Vector3) stream.ReceiveNext();
+      this.onUpdatePos = this.transform.localPosition;
+      this.fraction = 0.0f;
+    }
   }
 
   private void Update()

@@ -44,9 +44,11 @@ public class PlayerSpaceHealtManager : MonoBehaviour {
     void Update()
     {
         RegenetationHP();
-        // Runs every frame, so _HPMANACanvas must be set; without it _hpText stays null and this
-        // throws.
-        UpdateHPBar();
+        // Runs every frame; with no _HPMANACanvas there is no bar to update, as in Start.
+        if (_HPMANACanvas != null)
+        {
+            UpdateHPBar();
+        }
     }
 
     private void UpdateHPBar()

@@ -52,7 +52,7 @@ public class EnteringMapTests
     }
 
     [Fact]
-    public void OnlineTheRoomIsJoinedAFrameLaterAndTheCameraFollowsWithinTheBounds()
+    public void OnlineTheRoomIsJoinedAFrameLaterAndTheCameraFollowsTheLocalPlayerWithinTheBounds()
     {
         StartGame.OnlineOrOfline = false;
         ClientServer.NumberResp = 0;
@@ -67,9 +67,11 @@ public class EnteringMapTests
         fog.xUmnoj = fog.yUmnoj = 1f;
         Engine.Frame();
         Assert.Null(GameObject.FindWithTag("Player"));
+        var other = new GameObject("Other") { tag = "Player" };
+        other.AddComponent<PhotonView>().TransferOwnership(new PhotonPlayer(2, false));
 
         Engine.Run(0.5f);
-        var player = GameObject.FindWithTag("Player");
+        var player = GameObject.Find("Player(Clone)");
         Assert.NotNull(player);
         Assert.Equal(player, follow.followTarget);
         Assert.Equal(player, fog.followTarget);

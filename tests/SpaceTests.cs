@@ -71,6 +71,7 @@ public class SpaceTests
         Assert.Equal(0f, Vector3.Distance(foe.transform.up, aim.normalized), 1);
 
         Engine.CollisionEnter(shot.GetComponent<Collider2D>(), foe.GetComponent<Collider2D>());
+        Engine.CollisionEnter(ship.GetComponent<Collider2D>(), foe.GetComponent<Collider2D>());
         Engine.Frame();
         Assert.False(foe || shot);
         Assert.Equal(0, controller.EnemyToMap);
@@ -116,6 +117,26 @@ public class SpaceTests
     }
 
     [Fact]
+    public void ALaserCopyHoldsItsStartThenFliesWhereItsOwnerSends()
+    {
+        var prefab = Engine.Prefab("LaserSpace");
+        prefab.AddComponent<PhotonView>();
+        prefab.AddComponent<NetworkLaserSpace>();
+        var start = new Vector3(4f, 2f, 0f);
+        var laser = PhotonNetwork.Instantiate("LaserSpace", start, Quaternion.identity, 0);
+        var copy = PhotonNetwork.Instantiate("LaserSpace", start, Quaternion.identity, 0);
+        copy.GetComponent<PhotonView>().TransferOwnership(new PhotonPlayer(2, false));
+        Engine.Run(0.5f);
+        Assert.Equal(start, copy.transform.position);
+
+        PhotonNetwork.SendSerialize(laser.GetComponent<PhotonView>(), copy.GetComponent<PhotonView>());
+        var sent = laser.transform.position;
+        Engine.Run(0.2f);
+        Assert.Equal(4.5f, sent.y, 3);
+        Assert.Equal(sent, copy.transform.position);
+    }
+
+    [Fact]
     public void ShipBroughtDownByMeteorAndLaserComesBackAtTheStart()
     {
         var canvas = new GameObject("HPMANA");
@@ -140,5 +161,13 @@ public class SpaceTests
         Assert.Equal(Vector3.zero, ship.transform.position);
         Assert.Equal(new Vector3(14100.58f, -18.67461f, -110f), ship.PlayerMap.transform.position);
         Assert.Equal(("10/100", 0.1f), (label.text, bar.fillAmount));
+
+        var errors = new System.IO.StringWriter();
+        var was = System.Console.Error;
+        System.Console.SetError(errors);
+        Add<PlayerSpaceHealtManager>(new GameObject("ShipWithNoBar"), "Player");
+        Engine.Run(0.1f);
+        System.Console.SetError(was);
+        Assert.Equal("", errors.ToString());
     }
 }

@@ -50,14 +50,20 @@ namespace Assets.Scripts.UI
                 transform.position = Vector3.Lerp(transform.position, targetPos, moveSpeed * Time.deltaTime);
 
             }
-            // Player may spawn later over the network, so the search repeats every frame until one
-            // is found.
+            // The local player may spawn later over the network, so the search repeats every frame
+            // until it is found; other users' players are passed over.
             if (followTarget == null)
             {
-                this.test = GameObject.FindWithTag("Player");
+                foreach (GameObject player in GameObject.FindGameObjectsWithTag("Player"))
+                {
+                    if (player.GetComponent<PhotonView>().isMine)
+                    {
+                        this.test = player;
+                    }
+                }
                 if(this.test != null)
                 {
-                followTarget = GameObject.FindWithTag("Player");
+                followTarget = this.test;
                 if (followTarget.GetComponent<PlayerController>() != null)
                 {
                     followTarget.GetComponent<PlayerController>().Camera = this.gameObject;

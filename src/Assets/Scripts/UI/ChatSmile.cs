@@ -51,8 +51,6 @@ namespace Assets.Scripts.UI
                     {
                        
                         Player_ = objs[i].gameObject;
-                        // When the player is found here, the next block sends the same text again,
-                        // so this call goes out twice.
                         Player_.gameObject.GetComponent<PhotonView>().RPC("TextShowPlayer", PhotonTargets.All, TextInput.text);
 
                     }
@@ -60,7 +58,7 @@ namespace Assets.Scripts.UI
 
             }
 
-            if (Player_ != null)
+            else if (Player_ != null)
             {
                 Player_.gameObject.GetComponent<PhotonView>().RPC("TextShowPlayer", PhotonTargets.All, TextInput.text);
 
@@ -126,8 +124,6 @@ namespace Assets.Scripts.UI
         /// </summary>
         public void Smile1()
         {
-            // On the first call the emote RPC fires both in the loop and in the block below, so it
-            // is sent twice.
             if (Player_ == null)
             {
                 statsPlayer[] objs = FindObjectsOfType<statsPlayer>();
@@ -145,7 +141,7 @@ namespace Assets.Scripts.UI
                 }
 
             }
-            if (Player_ != null)
+            else if (Player_ != null)
             {
                 PanelChat.SetActive(false);
 
@@ -171,7 +167,7 @@ namespace Assets.Scripts.UI
                 }
 
             }
-            if (Player_ != null)
+            else if (Player_ != null)
             {
                 PanelChat.SetActive(false);
 
@@ -198,7 +194,7 @@ namespace Assets.Scripts.UI
                 }
 
             }
-            if (Player_ != null)
+            else if (Player_ != null)
             {
                 PanelChat.SetActive(false);
 
@@ -225,7 +221,7 @@ namespace Assets.Scripts.UI
                 }
 
             }
-            if (Player_ != null)
+            else if (Player_ != null)
             {
                 PanelChat.SetActive(false);
 
@@ -252,7 +248,7 @@ namespace Assets.Scripts.UI
                 }
 
             }
-            if (Player_ != null)
+            else if (Player_ != null)
             {
                 PanelChat.SetActive(false);
 
