@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Assets.Scripts.UI;
 using UnityEngine;
 using Xunit;
@@ -110,16 +108,6 @@ public class MobAiTests
         Assert.Equal(100, health.CurrentHealth);
     }
 
-    // What the engine logged as script exceptions while run ran.
-    static string Errors(Action run)
-    {
-        var errors = new StringWriter();
-        var console = Console.Error;
-        Console.SetError(errors);
-        try { run(); } finally { Console.SetError(console); }
-        return errors.ToString();
-    }
-
     // A night wave's mob: no walk zone, its target set by the spawner, its wander velocity (0, 3)
     // left on the body. It chases the far player without drifting, and its death is quiet.
     void WaveMob<TAi>() where TAi : Component
@@ -148,7 +136,7 @@ public class MobAiTests
     {
         player.transform.position = new Vector3(30f, 0f, 0f);
 
-        Assert.Equal("", Errors(() =>
+        Assert.Equal("", Scene.Errors(() =>
         {
             WaveMob<AiMobEvil1>();
             WaveMob<AiMobEvil2>();

@@ -162,12 +162,10 @@ public class SpaceTests
         Assert.Equal(new Vector3(14100.58f, -18.67461f, -110f), ship.PlayerMap.transform.position);
         Assert.Equal(("10/100", 0.1f), (label.text, bar.fillAmount));
 
-        var errors = new System.IO.StringWriter();
-        var was = System.Console.Error;
-        System.Console.SetError(errors);
-        Add<PlayerSpaceHealtManager>(new GameObject("ShipWithNoBar"), "Player");
-        Engine.Run(0.1f);
-        System.Console.SetError(was);
-        Assert.Equal("", errors.ToString());
+        Assert.Equal("", Scene.Errors(() =>
+        {
+            Add<PlayerSpaceHealtManager>(new GameObject("ShipWithNoBar"), "Player");
+            Engine.Run(0.1f);
+        }));
     }
 }
