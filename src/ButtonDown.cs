@@ -33,10 +33,10 @@ public class ButtonDown : MonoBehaviour
   private void Update()
   {
     this.time += Time.deltaTime;
-    if ((double) this.time < 1.5)
+    if (this.time < 1.5f)
       return;
     this.GetComponent<Image>().color = new Color(1f, 0.7f, 0.7f, 0.0f);
-    if ((double) this.time < 2.0)
+    if (this.time < 2f)
       return;
     this.time = 0.0f;
     this.GetComponent<Image>().color = new Color(1f, 0.7f, 0.7f, 0.7f);
