@@ -24,9 +24,9 @@ public class BuySell : MonoBehaviour
     // on all clients through the AddItem RPC, while the gold deduction is local.
     foreach (statsPlayer statsPlayer in Object.FindObjectsOfType<statsPlayer>())
     {
-      if (statsPlayer.gameObject.GetComponent<PhotonView>().isMine && (double) statsPlayer.GetComponent<statsPlayer>().Gold >= (double) this.Cost)
+      if (statsPlayer.gameObject.GetComponent<PhotonView>().isMine && statsPlayer.GetComponent<statsPlayer>().Gold >= this.Cost)
       {
-        statsPlayer.GetComponent<PhotonView>().RPC("AddItem", PhotonTargets.All, (object) this.IdItemAdd, (object) 1);
+        statsPlayer.GetComponent<PhotonView>().RPC("AddItem", PhotonTargets.All, this.IdItemAdd, 1);
         statsPlayer.GetComponent<statsPlayer>().Gold -= this.Cost;
         PlayerPrefs.SetInt("Gold", statsPlayer.GetComponent<statsPlayer>().Gold);
         this.SellLaser.RefreshGold();
