@@ -44,8 +44,8 @@ public class ButtonDown : MonoBehaviour
 
   public void Teleport()
   {
-    ScreenFader component = GameObject.FindGameObjectWithTag("Fader").GetComponent<ScreenFader>();
-    component.anim.SetTrigger("FadeOut");
+    ScreenFader fader = GameObject.FindGameObjectWithTag("Fader").GetComponent<ScreenFader>();
+    fader.anim.SetTrigger("FadeOut");
     // The int overload excludes the upper bound, so any index of levelToLoad2 can be picked. An
     // empty array throws on indexing.
     int index = Random.Range(0, this.levelToLoad2.Length);
@@ -55,7 +55,7 @@ public class ButtonDown : MonoBehaviour
     SceneManager.LoadScene(this.levelToLoad2[index]);
     PlayerPrefs.SetFloat("PositionX", this.xMap);
     PlayerPrefs.SetFloat("PositionY", this.yMap);
-    component.anim.SetTrigger("FadeIn");
+    fader.anim.SetTrigger("FadeIn");
   }
 
   public void Sell()
