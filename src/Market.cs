@@ -20,8 +20,8 @@ public class Market : MonoBehaviour
     this.CurrentMeteor();
     // Shows the ore count xx and its value at 5 each, refreshed every frame. For example, 12 ore
     // shows 60.
-    this.allore.text = string.Empty + (object) this.ItemsInInventory.xx;
-    this.sellToo.text = string.Empty + (object) (this.ItemsInInventory.xx * 5);
+    this.allore.text = string.Empty + this.ItemsInInventory.xx;
+    this.sellToo.text = string.Empty + (this.ItemsInInventory.xx * 5);
   }
 
   public void Sell()
