@@ -35,7 +35,7 @@ public class NetworkLaserSpace : Photon.MonoBehaviour
   {
     if (stream.isWriting)
     {
-      stream.SendNext((object) this.transform.position);
+      stream.SendNext(this.transform.position);
     }
     else
     {
@@ -56,8 +56,8 @@ public class NetworkLaserSpace : Photon.MonoBehaviour
     this.fraction = this.fraction + Time.deltaTime * 9f;
     this.transform.localPosition = this.latestCorrectPos;
     this.transform.localPosition = Vector3.Lerp(this.onUpdatePos, this.latestCorrectPos, this.fraction);
-    Debug.Log((object) this.onUpdatePos);
-    Debug.Log((object) this.latestCorrectPos);
+    Debug.Log(this.onUpdatePos);
+    Debug.Log(this.latestCorrectPos);
   }
 
   [PunRPC]
@@ -71,7 +71,7 @@ public class NetworkLaserSpace : Photon.MonoBehaviour
 
   private IEnumerator DelLaser()
   {
-    yield return (object) new WaitForSeconds(this.lifetime);
+    yield return new WaitForSeconds(this.lifetime);
     this.photonView.RPC("DelLaser2", PhotonTargets.All);
   }
 }
