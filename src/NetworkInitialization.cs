@@ -9,7 +9,7 @@ public class NetworkInitialization : Photon.MonoBehaviour
   {
     // Only the owning client sets the name, e.g. "Player3" for owner ID 3.
     if (this.photonView.isMine && this.photonView.owner != null)
-      this.photonView.owner.NickName = "Player" + (object) this.photonView.owner.ID;
+      this.photonView.owner.NickName = "Player" + this.photonView.owner.ID;
     this.Invoke("Inic", 0.5f);
   }
 
