@@ -15,11 +15,11 @@ public class NetworkInitialization : Photon.MonoBehaviour
 
   private void Inic()
   {
-    foreach (Behaviour component in this.GetComponents<Collider2D>())
-      component.enabled = true;
+    foreach (Collider2D collider in this.GetComponents<Collider2D>())
+      collider.enabled = true;
     this.GetComponent<SpriteRenderer>().enabled = true;
-    foreach (Component component in this.transform)
-      component.gameObject.SetActive(true);
+    foreach (Transform child in this.transform)
+      child.gameObject.SetActive(true);
   }
 
   private void OnPhotonInstantiate(PhotonMessageInfo info)
