@@ -19,7 +19,7 @@ public class Planet1 : MonoBehaviour
     if (!collider.CompareTag("Player"))
       return;
     SpaceUI spaceUi = (SpaceUI) Object.FindObjectOfType(typeof (SpaceUI));
-    if (!((Object) spaceUi != (Object) null))
+    if (!(spaceUi != null))
       return;
     spaceUi.ShowButton();
   }
@@ -29,7 +29,7 @@ public class Planet1 : MonoBehaviour
     if (!collision.CompareTag("Player"))
       return;
     SpaceUI spaceUi = (SpaceUI) Object.FindObjectOfType(typeof (SpaceUI));
-    if (!((Object) spaceUi != (Object) null))
+    if (!(spaceUi != null))
       return;
     spaceUi.FalseButton();
   }
