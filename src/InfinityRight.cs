@@ -29,7 +29,7 @@ public class InfinityRight : MonoBehaviour
             deltrigger.SetActive(false); //트리거 맵 지우기
             // The new segment sits 30 units right of MapPosition at the same height, e.g. x 60
             // becomes 90.
-            GameObject ins = (GameObject)Instantiate(Map, new Vector2(MapPosition.transform.position.x + 30f, MapPosition.transform.position.y), transform.rotation);
+            GameObject ins = Instantiate(Map, new Vector2(MapPosition.transform.position.x + 30f, MapPosition.transform.position.y), transform.rotation);
             ins.GetComponent<InfinityNumberMap>().NumberMap = InfinityNumberMap.NumberMap+1;
             GameObject[] testAry2 = GameObject.FindGameObjectsWithTag("InfinityMap"); //같은 태그이름이 있는지 찾기
             for (int i = 0; i < testAry2.Length; i++) //맵에 깔린 오브젝트 개수 만큼 실행하고
