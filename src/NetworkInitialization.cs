@@ -9,17 +9,17 @@ public class NetworkInitialization : Photon.MonoBehaviour
   {
     // Only the owning client sets the name, e.g. "Player3" for owner ID 3.
     if (this.photonView.isMine && this.photonView.owner != null)
-      this.photonView.owner.NickName = "Player" + (object) this.photonView.owner.ID;
+      this.photonView.owner.NickName = "Player" + this.photonView.owner.ID;
     this.Invoke("Inic", 0.5f);
   }
 
   private void Inic()
   {
-    foreach (Behaviour component in this.GetComponents<Collider2D>())
-      component.enabled = true;
+    foreach (Collider2D collider in this.GetComponents<Collider2D>())
+      collider.enabled = true;
     this.GetComponent<SpriteRenderer>().enabled = true;
-    foreach (Component component in this.transform)
-      component.gameObject.SetActive(true);
+    foreach (Transform child in this.transform)
+      child.gameObject.SetActive(true);
   }
 
   private void OnPhotonInstantiate(PhotonMessageInfo info)
