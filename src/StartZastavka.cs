@@ -52,14 +52,14 @@ public class StartZastavka : MonoBehaviour
   {
     while (true)
     {
-      yield return (object) new WaitForSeconds(0.01f);
+      yield return new WaitForSeconds(0.01f);
       this.Map.position = new Vector3(this.Map.transform.position.x - 0.04f, this.Map.transform.position.y);
     }
   }
 
   public IEnumerator StartZast()
   {
-    yield return (object) new WaitForSeconds(1f);
+    yield return new WaitForSeconds(1f);
     this.AnimPlayer.SetBool("PlayerMoving", true);
     this.AnimPlayer.SetFloat("MoveY", 0.0f);
     this.AnimPlayer.SetFloat("MoveX", 1f);
@@ -67,7 +67,7 @@ public class StartZastavka : MonoBehaviour
     this.AnimPlayer.SetFloat("LastMoveX", 1f);
     while (true)
     {
-      yield return (object) new WaitForSeconds(0.01f);
+      yield return new WaitForSeconds(0.01f);
       float distance = Vector3.Distance(this.Player.transform.position, this.playerPos.position);
       if ((double) distance < (double) this.distanceStop)
         break;
@@ -82,7 +82,7 @@ public class StartZastavka : MonoBehaviour
       }
     }
     this.AnimPlayer.SetBool("PlayerMoving", false);
-    yield return (object) new WaitForSeconds(1f);
+    yield return new WaitForSeconds(1f);
     // The four turrets get a wake range of 7 here, so Turrent needs at least four elements.
     this.Turrent[0].wakeRange = 7f;
     this.Turrent[1].wakeRange = 7f;
@@ -90,11 +90,11 @@ public class StartZastavka : MonoBehaviour
     this.Turrent[3].wakeRange = 7f;
     GameObject gameObject1 = Object.Instantiate((Object) this.SoundOpen, this.transform.position, this.transform.rotation) as GameObject;
     Object.Destroy((Object) gameObject1, 6f);
-    yield return (object) new WaitForSeconds(3f);
+    yield return new WaitForSeconds(3f);
     this.Attack.SetActive(true);
     GameObject gameObject2 = Object.Instantiate((Object) this.SoundAttack, this.transform.position, this.transform.rotation) as GameObject;
     Object.Destroy((Object) gameObject2, 4f);
-    yield return (object) new WaitForSeconds(1f);
+    yield return new WaitForSeconds(1f);
     GameObject gameObject3 = Object.Instantiate((Object) this.SoundAttack, this.transform.position, this.transform.rotation) as GameObject;
     Object.Destroy((Object) gameObject3, 4f);
     this.AnimPlayer.SetBool("PlayerMoving", true);
@@ -103,10 +103,10 @@ public class StartZastavka : MonoBehaviour
     // The second leg heads to Pos[1], so Pos needs at least two entries. The player is hidden on
     // arrival.
     this.playerPos = this.Pos[1];
-    yield return (object) new WaitForSeconds(0.1f);
+    yield return new WaitForSeconds(0.1f);
     while (true)
     {
-      yield return (object) new WaitForSeconds(0.01f);
+      yield return new WaitForSeconds(0.01f);
       float distance = Vector3.Distance(this.Player.transform.position, this.playerPos.position);
       if ((double) distance < (double) this.distanceStop)
       {
@@ -121,12 +121,12 @@ public class StartZastavka : MonoBehaviour
         this.Player.transform.position = this.Player.transform.position + position * num;
       }
     }
-    yield return (object) new WaitForSeconds(2f);
+    yield return new WaitForSeconds(2f);
     // The vignette effect is looked up only at this point and must already exist in the scene.
     this.CameraEffect = (VignetteAndChromaticAberration) Object.FindObjectOfType(typeof (VignetteAndChromaticAberration));
     while (true)
     {
-      yield return (object) new WaitForSeconds(0.1f);
+      yield return new WaitForSeconds(0.1f);
       // Intensity rises 0.1 every 0.1 seconds. Starting from 0 it reaches the 0.9 threshold after
       // about nine steps and is then pinned to 1.
       this.CameraEffect.GetComponent<VignetteAndChromaticAberration>().intensity = this.CameraEffect.GetComponent<VignetteAndChromaticAberration>().intensity + 0.1f;
@@ -136,7 +136,7 @@ public class StartZastavka : MonoBehaviour
         break;
       }
     }
-    yield return (object) new WaitForSeconds(0.1f);
+    yield return new WaitForSeconds(0.1f);
     // Loading is shown before the synchronous LoadScene replaces this scene.
     this.Loading.SetActive(true);
     SceneManager.LoadScene("P1_Map00");
