@@ -69,9 +69,9 @@ public class StartZastavka : MonoBehaviour
     {
       yield return new WaitForSeconds(0.01f);
       float distance = Vector3.Distance(this.Player.transform.position, this.playerPos.position);
-      if ((double) distance < (double) this.distanceStop)
+      if (distance < this.distanceStop)
         break;
-      if ((double) distance > (double) this.distanceStop)
+      if (distance > this.distanceStop)
       {
         Vector3 position = this.playerPos.position - this.Player.transform.position;
         position.Normalize();
@@ -108,12 +108,12 @@ public class StartZastavka : MonoBehaviour
     {
       yield return new WaitForSeconds(0.01f);
       float distance = Vector3.Distance(this.Player.transform.position, this.playerPos.position);
-      if ((double) distance < (double) this.distanceStop)
+      if (distance < this.distanceStop)
       {
         this.Player.SetActive(false);
         break;
       }
-      if ((double) distance > (double) this.distanceStop)
+      if (distance > this.distanceStop)
       {
         Vector3 position = this.playerPos.position - this.Player.transform.position;
         position.Normalize();
@@ -130,7 +130,7 @@ public class StartZastavka : MonoBehaviour
       // Intensity rises 0.1 every 0.1 seconds. Starting from 0 it reaches the 0.9 threshold after
       // about nine steps and is then pinned to 1.
       this.CameraEffect.GetComponent<VignetteAndChromaticAberration>().intensity = this.CameraEffect.GetComponent<VignetteAndChromaticAberration>().intensity + 0.1f;
-      if ((double) this.CameraEffect.GetComponent<VignetteAndChromaticAberration>().intensity >= 0.899999976158142)
+      if (this.CameraEffect.GetComponent<VignetteAndChromaticAberration>().intensity >= 0.9f)
       {
         this.CameraEffect.GetComponent<VignetteAndChromaticAberration>().intensity = 1f;
         break;
