@@ -89,14 +89,14 @@ public class StartZastavka : MonoBehaviour
     this.Turrent[2].wakeRange = 7f;
     this.Turrent[3].wakeRange = 7f;
     GameObject gameObject1 = Object.Instantiate((Object) this.SoundOpen, this.transform.position, this.transform.rotation) as GameObject;
-    Object.Destroy((Object) gameObject1, 6f);
+    Object.Destroy(gameObject1, 6f);
     yield return new WaitForSeconds(3f);
     this.Attack.SetActive(true);
     GameObject gameObject2 = Object.Instantiate((Object) this.SoundAttack, this.transform.position, this.transform.rotation) as GameObject;
-    Object.Destroy((Object) gameObject2, 4f);
+    Object.Destroy(gameObject2, 4f);
     yield return new WaitForSeconds(1f);
     GameObject gameObject3 = Object.Instantiate((Object) this.SoundAttack, this.transform.position, this.transform.rotation) as GameObject;
-    Object.Destroy((Object) gameObject3, 4f);
+    Object.Destroy(gameObject3, 4f);
     this.AnimPlayer.SetBool("PlayerMoving", true);
     this.AnimPlayer.SetFloat("MoveY", 1f);
     this.AnimPlayer.SetFloat("MoveX", 0.0f);
