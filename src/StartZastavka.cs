@@ -73,12 +73,12 @@ public class StartZastavka : MonoBehaviour
         break;
       if (distance > this.distanceStop)
       {
-        Vector3 position = this.playerPos.position - this.Player.transform.position;
-        position.Normalize();
+        Vector3 direction = this.playerPos.position - this.Player.transform.position;
+        direction.Normalize();
         // WaitForSeconds(0.01f) resumes at most once per frame, so scaling by Time.deltaTime keeps
         // speed in units per second.
-        float num = this.speed * Time.deltaTime;
-        this.Player.transform.position = this.Player.transform.position + position * num;
+        float step = this.speed * Time.deltaTime;
+        this.Player.transform.position = this.Player.transform.position + direction * step;
       }
     }
     this.AnimPlayer.SetBool("PlayerMoving", false);
@@ -115,10 +115,10 @@ public class StartZastavka : MonoBehaviour
       }
       if (distance > this.distanceStop)
       {
-        Vector3 position = this.playerPos.position - this.Player.transform.position;
-        position.Normalize();
-        float num = this.speed * Time.deltaTime;
-        this.Player.transform.position = this.Player.transform.position + position * num;
+        Vector3 direction = this.playerPos.position - this.Player.transform.position;
+        direction.Normalize();
+        float step = this.speed * Time.deltaTime;
+        this.Player.transform.position = this.Player.transform.position + direction * step;
       }
     }
     yield return new WaitForSeconds(2f);
