@@ -21,7 +21,7 @@ public class SellItem : MonoBehaviour
   private void Update()
   {
     this.ItemInfo();
-    this.AllCost.text = string.Empty + (object) (this.Cost * this.ItemsInInventory.SellItemCount);
+    this.AllCost.text = string.Empty + (this.Cost * this.ItemsInInventory.SellItemCount);
     // Unit prices: item 9 sells for 0, 39 for 7, 40 for 8, 41 for 9, and all others for 1. For
     // example, 3 of item 40 total 24.
     if (this.ItemsInInventory.SellItemID == 9)
