@@ -65,22 +65,22 @@ public class Wall1HealthManager : Photon.MonoBehaviour
             }
             else
             {
-                var findScript = collision.gameObject.name;
-                if (findScript == "swing big")
+                var objectName = collision.gameObject.name;
+                if (objectName == "swing big")
                 {
-                    var noiseOn = Object.FindObjectOfType<TextPanel>();
-                    noiseOn.TextSend("You need a pickaxe");
+                    var textPanel = Object.FindObjectOfType<TextPanel>();
+                    textPanel.TextSend("You need a pickaxe");
                     return;
                 }
             }
         }
         else
         {
-            var findScript = collision.gameObject.name;
-            if (findScript == "swing big")
+            var objectName = collision.gameObject.name;
+            if (objectName == "swing big")
             {
-                var noiseOn = Object.FindObjectOfType<TextPanel>();
-                noiseOn.TextSend("You need a pickaxe");
+                var textPanel = Object.FindObjectOfType<TextPanel>();
+                textPanel.TextSend("You need a pickaxe");
                 return;
             }
         }
