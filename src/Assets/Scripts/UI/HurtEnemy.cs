@@ -52,7 +52,7 @@ namespace Assets.Scripts.UI
 
                        if (ClassWeapun == 1) {
                            int randomSound1 = Random.Range(0, SoundClass1.Length);
-                           GameObject SoundHit = (GameObject)Instantiate(SoundClass1[randomSound1], transform.position, transform.rotation);
+                           GameObject SoundHit = Instantiate(SoundClass1[randomSound1], transform.position, transform.rotation);
                            Destroy(SoundHit, 1f);
                        }
                    }
@@ -80,7 +80,7 @@ namespace Assets.Scripts.UI
 
                            if (ClassWeapun == 1) {
                                int randomSound1 = Random.Range(0, SoundClass1.Length);
-                               GameObject SoundHit = (GameObject)Instantiate(SoundClass1[randomSound1], transform.position, transform.rotation);
+                               GameObject SoundHit = Instantiate(SoundClass1[randomSound1], transform.position, transform.rotation);
                                Destroy(SoundHit, 1f);
                            }
                        }
@@ -116,7 +116,7 @@ namespace Assets.Scripts.UI
 
                        if (ClassWeapun == 1) {
                            int randomSound1 = Random.Range(0, SoundClass1.Length);
-                           GameObject SoundHit = (GameObject)Instantiate(SoundClass1[randomSound1], transform.position, transform.rotation);
+                           GameObject SoundHit = Instantiate(SoundClass1[randomSound1], transform.position, transform.rotation);
                            Destroy(SoundHit, 1f);
                        }
             
