@@ -52,14 +52,14 @@ public class StartZastavka : MonoBehaviour
   {
     while (true)
     {
-      yield return (object) new WaitForSeconds(0.01f);
+      yield return new WaitForSeconds(0.01f);
       this.Map.position = new Vector3(this.Map.transform.position.x - 0.04f, this.Map.transform.position.y);
     }
   }
 
   public IEnumerator StartZast()
   {
-    yield return (object) new WaitForSeconds(1f);
+    yield return new WaitForSeconds(1f);
     this.AnimPlayer.SetBool("PlayerMoving", true);
     this.AnimPlayer.SetFloat("MoveY", 0.0f);
     this.AnimPlayer.SetFloat("MoveX", 1f);
@@ -67,76 +67,76 @@ public class StartZastavka : MonoBehaviour
     this.AnimPlayer.SetFloat("LastMoveX", 1f);
     while (true)
     {
-      yield return (object) new WaitForSeconds(0.01f);
+      yield return new WaitForSeconds(0.01f);
       float distance = Vector3.Distance(this.Player.transform.position, this.playerPos.position);
-      if ((double) distance < (double) this.distanceStop)
+      if (distance < this.distanceStop)
         break;
-      if ((double) distance > (double) this.distanceStop)
+      if (distance > this.distanceStop)
       {
-        Vector3 position = this.playerPos.position - this.Player.transform.position;
-        position.Normalize();
+        Vector3 direction = this.playerPos.position - this.Player.transform.position;
+        direction.Normalize();
         // WaitForSeconds(0.01f) resumes at most once per frame, so scaling by Time.deltaTime keeps
         // speed in units per second.
-        float num = this.speed * Time.deltaTime;
-        this.Player.transform.position = this.Player.transform.position + position * num;
+        float step = this.speed * Time.deltaTime;
+        this.Player.transform.position = this.Player.transform.position + direction * step;
       }
     }
     this.AnimPlayer.SetBool("PlayerMoving", false);
-    yield return (object) new WaitForSeconds(1f);
+    yield return new WaitForSeconds(1f);
     // The four turrets get a wake range of 7 here, so Turrent needs at least four elements.
     this.Turrent[0].wakeRange = 7f;
     this.Turrent[1].wakeRange = 7f;
     this.Turrent[2].wakeRange = 7f;
     this.Turrent[3].wakeRange = 7f;
-    GameObject gameObject1 = Object.Instantiate((Object) this.SoundOpen, this.transform.position, this.transform.rotation) as GameObject;
-    Object.Destroy((Object) gameObject1, 6f);
-    yield return (object) new WaitForSeconds(3f);
+    GameObject openSound = Object.Instantiate((Object) this.SoundOpen, this.transform.position, this.transform.rotation) as GameObject;
+    Object.Destroy(openSound, 6f);
+    yield return new WaitForSeconds(3f);
     this.Attack.SetActive(true);
-    GameObject gameObject2 = Object.Instantiate((Object) this.SoundAttack, this.transform.position, this.transform.rotation) as GameObject;
-    Object.Destroy((Object) gameObject2, 4f);
-    yield return (object) new WaitForSeconds(1f);
-    GameObject gameObject3 = Object.Instantiate((Object) this.SoundAttack, this.transform.position, this.transform.rotation) as GameObject;
-    Object.Destroy((Object) gameObject3, 4f);
+    GameObject attackSound = Object.Instantiate((Object) this.SoundAttack, this.transform.position, this.transform.rotation) as GameObject;
+    Object.Destroy(attackSound, 4f);
+    yield return new WaitForSeconds(1f);
+    GameObject secondAttackSound = Object.Instantiate((Object) this.SoundAttack, this.transform.position, this.transform.rotation) as GameObject;
+    Object.Destroy(secondAttackSound, 4f);
     this.AnimPlayer.SetBool("PlayerMoving", true);
     this.AnimPlayer.SetFloat("MoveY", 1f);
     this.AnimPlayer.SetFloat("MoveX", 0.0f);
     // The second leg heads to Pos[1], so Pos needs at least two entries. The player is hidden on
     // arrival.
     this.playerPos = this.Pos[1];
-    yield return (object) new WaitForSeconds(0.1f);
+    yield return new WaitForSeconds(0.1f);
     while (true)
     {
-      yield return (object) new WaitForSeconds(0.01f);
+      yield return new WaitForSeconds(0.01f);
       float distance = Vector3.Distance(this.Player.transform.position, this.playerPos.position);
-      if ((double) distance < (double) this.distanceStop)
+      if (distance < this.distanceStop)
       {
         this.Player.SetActive(false);
         break;
       }
-      if ((double) distance > (double) this.distanceStop)
+      if (distance > this.distanceStop)
       {
-        Vector3 position = this.playerPos.position - this.Player.transform.position;
-        position.Normalize();
-        float num = this.speed * Time.deltaTime;
-        this.Player.transform.position = this.Player.transform.position + position * num;
+        Vector3 direction = this.playerPos.position - this.Player.transform.position;
+        direction.Normalize();
+        float step = this.speed * Time.deltaTime;
+        this.Player.transform.position = this.Player.transform.position + direction * step;
       }
     }
-    yield return (object) new WaitForSeconds(2f);
+    yield return new WaitForSeconds(2f);
     // The vignette effect is looked up only at this point and must already exist in the scene.
     this.CameraEffect = (VignetteAndChromaticAberration) Object.FindObjectOfType(typeof (VignetteAndChromaticAberration));
     while (true)
     {
-      yield return (object) new WaitForSeconds(0.1f);
+      yield return new WaitForSeconds(0.1f);
       // Intensity rises 0.1 every 0.1 seconds. Starting from 0 it reaches the 0.9 threshold after
       // about nine steps and is then pinned to 1.
       this.CameraEffect.GetComponent<VignetteAndChromaticAberration>().intensity = this.CameraEffect.GetComponent<VignetteAndChromaticAberration>().intensity + 0.1f;
-      if ((double) this.CameraEffect.GetComponent<VignetteAndChromaticAberration>().intensity >= 0.899999976158142)
+      if (this.CameraEffect.GetComponent<VignetteAndChromaticAberration>().intensity >= 0.9f)
       {
         this.CameraEffect.GetComponent<VignetteAndChromaticAberration>().intensity = 1f;
         break;
       }
     }
-    yield return (object) new WaitForSeconds(0.1f);
+    yield return new WaitForSeconds(0.1f);
     // Loading is shown before the synchronous LoadScene replaces this scene.
     this.Loading.SetActive(true);
     SceneManager.LoadScene("P1_Map00");
