@@ -88,14 +88,14 @@ public class StartZastavka : MonoBehaviour
     this.Turrent[1].wakeRange = 7f;
     this.Turrent[2].wakeRange = 7f;
     this.Turrent[3].wakeRange = 7f;
-    GameObject openSound = Object.Instantiate((Object) this.SoundOpen, this.transform.position, this.transform.rotation) as GameObject;
+    GameObject openSound = Object.Instantiate(this.SoundOpen, this.transform.position, this.transform.rotation);
     Object.Destroy(openSound, 6f);
     yield return new WaitForSeconds(3f);
     this.Attack.SetActive(true);
-    GameObject attackSound = Object.Instantiate((Object) this.SoundAttack, this.transform.position, this.transform.rotation) as GameObject;
+    GameObject attackSound = Object.Instantiate(this.SoundAttack, this.transform.position, this.transform.rotation);
     Object.Destroy(attackSound, 4f);
     yield return new WaitForSeconds(1f);
-    GameObject secondAttackSound = Object.Instantiate((Object) this.SoundAttack, this.transform.position, this.transform.rotation) as GameObject;
+    GameObject secondAttackSound = Object.Instantiate(this.SoundAttack, this.transform.position, this.transform.rotation);
     Object.Destroy(secondAttackSound, 4f);
     this.AnimPlayer.SetBool("PlayerMoving", true);
     this.AnimPlayer.SetFloat("MoveY", 1f);
