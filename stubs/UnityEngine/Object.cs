@@ -113,11 +113,6 @@ namespace UnityEngine
             return (T)Engine.Copy(original, position, rotation, parent);
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Engine.Copy(original, position, rotation, null);
-        }
-
         public static T FindObjectOfType<T>() where T : Object
         {
             return (T)FindObjectOfType(typeof(T));
