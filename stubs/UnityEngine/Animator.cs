@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Animator (Unity engine): holds the animation parameters the scripts set and
-// read; nothing is animated or drawn. A trigger stays set until read back with GetBool.
+// read; nothing is animated or drawn. A trigger stays set; GetBool reads it back.
 using System.Collections.Generic;
 
 namespace UnityEngine
