@@ -189,9 +189,9 @@ public class AiStartMob : MonoBehaviour
                 Vector3 dirToPlayer = player.position - transform.position;
                 dirToPlayer.Normalize();
 
-                float moveSpeed = speed * Time.deltaTime;
+                float movement = speed * Time.deltaTime;
 
-                transform.position = transform.position + dirToPlayer * moveSpeed;
+                transform.position = transform.position + dirToPlayer * movement;
 
                 moveDirection = dirToPlayer;
             }
@@ -215,14 +215,14 @@ public class AiStartMob : MonoBehaviour
                 anim.SetBool("Walk", false);
                 if (walkZone != null)
                 {
-                    Vector3 dirToPlayer = walkZone.transform.position - transform.position;
-                    dirToPlayer.Normalize();
+                    Vector3 dirToZone = walkZone.transform.position - transform.position;
+                    dirToZone.Normalize();
 
-                    float moveSpeed = speed * Time.deltaTime;
+                    float movement = speed * Time.deltaTime;
 
-                    transform.position = transform.position + dirToPlayer * moveSpeed;
+                    transform.position = transform.position + dirToZone * movement;
 
-                    moveDirection = dirToPlayer;
+                    moveDirection = dirToZone;
 
                     player = null;
                 }
