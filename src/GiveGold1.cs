@@ -28,8 +28,8 @@ public class GiveGold1 : Photon.MonoBehaviour {
 		if (other.gameObject.tag == "Player") {			
 
 			int intSound = Random.Range(0, Sound.Length);
-			GameObject newBullet = Instantiate(Sound[intSound], transform.position, transform.rotation);
-			Destroy(newBullet, 2);
+			GameObject sound = Instantiate(Sound[intSound], transform.position, transform.rotation);
+			Destroy(sound, 2);
 
 			// The integer Random.Range excludes its upper bound, so MinValue 5 and MaxValue 10 pay
 			// 5 to 9.

@@ -27,8 +27,8 @@ public class GiveItem : Photon.MonoBehaviour {
 		if (other.gameObject.tag == "Player") {
 
 			int intSound = Random.Range(0, Sound.Length);
-			GameObject newBullet = Instantiate(Sound[intSound], transform.position, transform.rotation);
-			Destroy(newBullet, 2);
+			GameObject sound = Instantiate(Sound[intSound], transform.position, transform.rotation);
+			Destroy(sound, 2);
 
 			PhotonView theMM = other.gameObject.GetComponent<PhotonView>();
 			// The player object must carry a PhotonView; if GetComponent returns null, this line
