@@ -7,7 +7,7 @@ public class FogOfWarPlayer : MonoBehaviour
     public float moveSpeed;
     public float xUmnoj, xMinus, yUmnoj, yMinus;
 
-    GameObject test;
+    GameObject localPlayer;
     // Use this for initialization
     void Start()
     {
@@ -31,12 +31,12 @@ public class FogOfWarPlayer : MonoBehaviour
             {
                 if (player.GetComponent<PhotonView>().isMine)
                 {
-                    test = player;
+                    localPlayer = player;
                 }
             }
-            if (test != null)
+            if (localPlayer != null)
             {
-                followTarget = test;
+                followTarget = localPlayer;
             }
         }
     }

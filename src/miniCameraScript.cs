@@ -10,7 +10,7 @@ public class miniCameraScript : MonoBehaviour {
 
     [SerializeField] private float distance = -50.0f;
     private Camera mycam;
-    private GameObject test;
+    private GameObject arrow;
 
 
     // Use this for initialization
@@ -33,8 +33,8 @@ public class miniCameraScript : MonoBehaviour {
 
         // Searched again each frame until an "Arrow" object exists.
         if (!MiniMapTarget) {
-            test = GameObject.FindWithTag("Arrow");
-            if (test != null) {
+            arrow = GameObject.FindWithTag("Arrow");
+            if (arrow != null) {
                 MiniMapTarget = GameObject.FindWithTag("Arrow").transform;
             }
         }

@@ -20,7 +20,7 @@ namespace Assets.Scripts.UI
         private float halfHeight;
         private float halfWidth;
 
-        GameObject test;
+        GameObject localPlayer;
 
         // Use this for initialization
         void Start()
@@ -58,12 +58,12 @@ namespace Assets.Scripts.UI
                 {
                     if (player.GetComponent<PhotonView>().isMine)
                     {
-                        this.test = player;
+                        this.localPlayer = player;
                     }
                 }
-                if(this.test != null)
+                if(this.localPlayer != null)
                 {
-                followTarget = this.test;
+                followTarget = this.localPlayer;
                 if (followTarget.GetComponent<PlayerController>() != null)
                 {
                     followTarget.GetComponent<PlayerController>().Camera = this.gameObject;
