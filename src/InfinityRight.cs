@@ -31,14 +31,14 @@ public class InfinityRight : MonoBehaviour
             // becomes 90.
             GameObject ins = Instantiate(Map, new Vector2(MapPosition.transform.position.x + 30f, MapPosition.transform.position.y), transform.rotation);
             ins.GetComponent<InfinityNumberMap>().NumberMap = InfinityNumberMap.NumberMap+1;
-            GameObject[] testAry2 = GameObject.FindGameObjectsWithTag("InfinityMap"); //같은 태그이름이 있는지 찾기
-            for (int i = 0; i < testAry2.Length; i++) //맵에 깔린 오브젝트 개수 만큼 실행하고
+            GameObject[] maps = GameObject.FindGameObjectsWithTag("InfinityMap"); //같은 태그이름이 있는지 찾기
+            for (int i = 0; i < maps.Length; i++) //맵에 깔린 오브젝트 개수 만큼 실행하고
             {
                 // Every InfinityMap-tagged object needs an InfinityNumberMap; with current number
                 // 7, segment 2 is destroyed and the new one is 8.
-                if (testAry2[i].GetComponent<InfinityNumberMap>().NumberMap == InfinityNumberMap.NumberMap - 5)//현재 맵 -5 번째 맵 찾기
+                if (maps[i].GetComponent<InfinityNumberMap>().NumberMap == InfinityNumberMap.NumberMap - 5)//현재 맵 -5 번째 맵 찾기
                 {
-                    Destroy(testAry2[i].gameObject); //현재 맵 -5 번째 맵은 삭제
+                    Destroy(maps[i].gameObject); //현재 맵 -5 번째 맵은 삭제
                 }
             }
         }

@@ -63,12 +63,12 @@ public class OpenCheas : Photon.MonoBehaviour
                         // All three items share one roll out of 0 to 9999, and the check is
                         // inclusive. A rate of 499 gives 500/10000, or 5%. A lower-rate item drops
                         // only on rolls where every higher-rate item drops too.
-                        int tmpI = Random.Range(0, 10000);
+                        int roll = Random.Range(0, 10000);
 
                         // nameItem 0 marks an empty slot.
                         if (nameItem1 != 0)
                         {
-                            if (tmpI <= RateLoot1)
+                            if (roll <= RateLoot1)
                             {
                                 // The maximum is exclusive: min 1 and max 4 give 1 to 3. Equal
                                 // bounds always give the minimum.
@@ -79,7 +79,7 @@ public class OpenCheas : Photon.MonoBehaviour
                         }
                         if (nameItem2 != 0)
                         {
-                            if (tmpI <= RateLoot2)
+                            if (roll <= RateLoot2)
                             {
                                 int countItem2 = Random.Range(countItem2Min, countItem2Max);
                                 tmpView.RPC("AddItem", PhotonTargets.All, nameItem2, countItem2);
@@ -87,7 +87,7 @@ public class OpenCheas : Photon.MonoBehaviour
                         }
                         if (nameItem3 != 0)
                         {
-                            if (tmpI <= RateLoot3)
+                            if (roll <= RateLoot3)
                             {
                                 int countItem3 = Random.Range(countItem3Min, countItem3Max);
                                 tmpView.RPC("AddItem", PhotonTargets.All, nameItem3, countItem3);
