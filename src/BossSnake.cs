@@ -187,18 +187,17 @@ public class BossSnake : MonoBehaviour
             GetComponent<Rigidbody2D>().velocity = dir * speed;
 
         }
-        // The hit factor here is an x value despite the y name; it gives the horizontal part of
-        // the upward heading.
+        // The hit factor here gives the horizontal part of the upward heading.
         if (col.gameObject.name == "Down")
         {
 
             // Calculate hit Factor
-            float y = hitFactorx(transform.position,
+            float x = hitFactorx(transform.position,
                                  col.transform.position,
                                  col.GetComponent<Collider2D>().bounds.size.x);
 
             // Calculate direction, make length=1 via .normalized
-            Vector2 dir = new Vector2(y, 1).normalized;
+            Vector2 dir = new Vector2(x, 1).normalized;
 
             // Set Velocity with dir * speed
             GetComponent<Rigidbody2D>().velocity = dir * speed;
